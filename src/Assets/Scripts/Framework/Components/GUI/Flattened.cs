@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class Flattened : Button
+{
+    private Rect m_mainTextureBounds;
+    private Rect m_secondTextureBounds;
+    private Rect m_mainTextureBoundsFlattened;
+    private Rect m_secondTextureBoundsFlattened;
+    private Vector2 m_textOffset;
+    private Vector2 m_originalTextPos;
+
+    #region Interface methods
+    public void Init(Vector2 position, string action, string imageTexture, string secondaryTexture, ButtonType type)
+    {
+        base.Init(position, action, imageTexture, secondaryTexture, type);
+
+        m_mainTextureBounds = m_mainTextureObj.GetComponent<GUITexture>().pixelInset;
+        m_secondTextureBounds = m_secondTextureObj.GetComponent<GUITexture>().pixelInset;
+
+        m_mainTextureBoundsFlattened = m_mainTextureBounds;
+        m_mainTextureBoundsFlattened.height = m_mainTextureBoundsFlattened.height * 0.8f;
+
+        m_secondTextureBoundsFlattened.x = m_mainTextureBounds.x - (m_secondTextureBounds.width - m_mainTextureBounds.width) * 0.5f;
+        m_secondTextureBoundsFlattened.y = m_mainTextureBounds.y - (m_secondTextureBounds.height - m_mainTextureBounds.height) * 0.4f;
+        m_secondTextureBoundsFlattened.width = m_secondTextureBounds.width;
+        m_secondTextureBoundsFlattened.height = m_secondTextureBounds.height * 0.8f;
+
+        m_textOffset.x = 0;
+        m_textOffset.y = (m_mainTextureBoundsFlattened.y - m_secondTextureBoundsFlattened.y) * 0.5f;
+
+        ButtonReleased();
+    }
+
+
+
+    public override void ButtonTouched()
+    {
+        m_mainTextureObj.GetComponent<GUITexture>().pixelInset = m_mainTextureBoundsFlattened;
+        m_secondTextureObj.GetComponent<GUITexture>().pixelInset = m_secondTextureBoundsFlattened;
+        if (en != null)
+        {
+            (en.GetComponent<TextElement>()).MoveText(m_textOffset * -1);
+        }
+    }
+
+
+    public override void ButtonReleased()
+    {
+        m_mainTextureObj.GetComponent<GUITexture>().pixelInset = m_mainTextureBounds;
+        m_secondTextureObj.GetComponent<GUITexture>().pixelInset = new Rect(0, 0, 0, 0);
+        if (en != null)
+        {
+            (en.GetComponent<TextElement>()).MoveText(m_textOffset);
+        }
+    }
+    #endregion
+}

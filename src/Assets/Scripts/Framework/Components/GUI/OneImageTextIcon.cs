@@ -1,0 +1,59 @@
+using UnityEngine;
+
+public class OneImageTextIcon : OneImageText
+{
+    #region
+    public OneImageTextIcon()
+    {
+
+    }
+
+    public void Init(Vector2 pos, string action, string image, int textId, Rect textPosition, string icon, Vector2 iconPos)
+    {
+        Init(pos, action, image, textId, textPosition);
+        GameObject en = new GameObject();
+        en.name = "newIcon";
+        en.AddComponent<GuiElement>().Init(iconPos, "Icon_", icon);
+        en.transform.Find("MainTexture").transform.localPosition = new Vector3(0, 0, 5);
+        Rect texPosNew = en.transform.Find("MainTexture").GetComponent<GUITexture>().pixelInset;
+        texPosNew.x = iconPos.x * m_ratioX;
+        texPosNew.y = iconPos.y * m_ratioY;
+        en.transform.Find("MainTexture").GetComponent<GUITexture>().pixelInset = texPosNew;
+        en.transform.parent = gameObject.transform;
+    }
+
+
+    public override void ButtonReleased()
+    {
+        Rect pos = m_mainTextureObj.GetComponent<GUITexture>().pixelInset;
+        pos.y = pos.y + 3;
+        pos.x--;
+
+        Color c = m_mainTextureObj.GetComponent<GUITexture>().color;
+        c.a = 0.5f;
+        c.r = c.r - 0.2f;
+        c.g = c.g - 0.2f;
+        c.b = c.b - 0.2f;
+
+        m_mainTextureObj.GetComponent<GUITexture>().color = c;
+        m_mainTextureObj.GetComponent<GUITexture>().pixelInset = pos;
+    }
+
+
+    public override void ButtonTouched()
+    {
+        Rect pos = m_mainTextureObj.GetComponent<GUITexture>().pixelInset;
+        pos.y = pos.y - 3;
+        pos.x++;
+
+        Color c = m_mainTextureObj.GetComponent<GUITexture>().color;
+        c.a = 0.5f;
+        c.r = c.r + 0.2f;
+        c.g = c.g + 0.2f;
+        c.b = c.b + 0.2f;
+
+        m_mainTextureObj.GetComponent<GUITexture>().color = c;
+        m_mainTextureObj.GetComponent<GUITexture>().pixelInset = pos;
+    }
+    #endregion
+}

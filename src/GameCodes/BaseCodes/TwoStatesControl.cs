@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class TwoStatesControl : BaseControl
+{
+	private Texture	m_stateOne;
+	private Texture	m_stateTwo;
+	private bool 	m_state;
+	
+	public TwoStatesControl setStateTwo(string _texture)
+	{
+		m_stateOne = guiTexture.texture;
+		m_stateTwo = TextureLibrary.GetTexture(_texture);
+		
+		return this;	
+	}
+	
+	public TwoStatesControl setState(bool _state)
+	{
+		m_state = _state;
+		
+		if(m_state) guiTexture.texture = m_stateTwo;
+		else guiTexture.texture = m_stateOne;
+		
+		return this;
+	}
+	
+	public bool getState()
+	{
+		return m_state;
+	}
+}
