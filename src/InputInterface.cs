@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class InputInterface 
 {
 
-	public enum GestureType { None, Tap, Slide, Pressed, Sliding, InitGesture };
+	public enum GestureType { None, Tap, Slide, Pressed, Sliding, InitGesture, Released };
 
 	public struct SlideInfo { public Vector2 initSlide; public Vector2 endSlide;  public float time;}
 	protected GestureType _currentGesture = GestureType.None;

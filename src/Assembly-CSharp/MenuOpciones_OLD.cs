@@ -82,7 +82,7 @@ public class MenuOpciones_OLD : BaseMenu
 
     protected override void Update() 
 	{
-        string action = CheckInput(m_touchModel.GetCurrentPosition(), m_touchModel.GetGestureType());
+        string action = CheckInput(ep.GetCurrentPosition(), ep.GetGestureType());
 
         if(action != "none")
             Debug.Log("OPTIONS ACTION: |" + action + "|");

@@ -102,7 +102,7 @@ public class PowerBar : MonoBehaviour {
     }
 
     public void AddPower(float power) {
-		if(Court.GetTouchManager().GetGestureType() == GestureManager.TouchAction.None){
+		if(Court.GetTouchManager().GetGestureType() == InputInterface.GestureType.None){
 			return;
 		}   
 

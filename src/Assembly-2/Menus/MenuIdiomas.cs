@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using TouchScript.Gestures;
 
 //////////////////////////////////////////////////////////////////////////////////////////////
 //
@@ -22,7 +21,7 @@ public class MenuIdiomas : BaseMenu
 		gameObject.name = "MenuIdiomas";
 
 		AddDecorativeElement(new Vector2(137,157), "Logo", "UI/Textures/Varios/logo");		
-		AddTextParagraph(new Rect(131,70,377,43), LocalizationManager.GetTextById(10), "Title", TextAlignment.Center);
+		AddTextParagraph(new Rect(131,70,377,43), 10, "Title", TextAlignment.Center);
 		AddDecorativeElement(new Vector2(71,387), "POPUP", "UI/Textures/Varios/pop-up");				
 		(transform.Find("GUI_POPUP").GetComponent<GuiElement>()).AdaptImageRatio();
 		AddButtonOneImage(new Vector2(475,423), "ATRAS", "UI/Textures/Botones/btnCerrar");

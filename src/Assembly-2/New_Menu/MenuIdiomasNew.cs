@@ -1,7 +1,4 @@
 using UnityEngine;
-using TouchScript.Gestures;
-using TouchScript;
-using TouchScript.Hit;
 using System.Diagnostics;
 
 public class MenuIdiomasNew : BaseScreen

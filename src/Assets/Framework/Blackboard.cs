@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using P31RestKit;
 
 /*
  * El objetivo de esta clase es evitar herencias, crear singletons o persistir objetos en escena.

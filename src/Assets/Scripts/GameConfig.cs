@@ -20,6 +20,12 @@ public sealed class GameConfig
 
     }
 
+    public enum LanguageType : byte
+    {
+        SPANISH = 0,
+        ENGLISH = 1
+    }
+
        /// <summary>
     /// Códigos de los logros relacionados con el servicio de social que se utiliza en el recurso de Achievements 
     /// </summary>
@@ -230,6 +236,7 @@ public sealed class GameConfig
         }
         SavePlayersLocked();
         EncryptedPlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0));
+        PlayerPrefs.SetInt("ProperPk", 1);
     }
 
     private static void LoadAllStoredData()

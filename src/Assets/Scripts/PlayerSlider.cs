@@ -192,7 +192,7 @@ public class PlayerSlider : Slider {
 
 		InputInterface.GestureType touchType = Court.GetTouchManager().GetGestureType();
 		Vector2 curpos = Court.GetTouchManager().GetCurrentPosition();
-		if (m_buttonBounds != new Rect(0,0,0,0) && IsTouching(curpos, m_buttonBounds) && touchType != InputInterface.GestureType.NULL) {
+		if (m_buttonBounds != new Rect(0,0,0,0) && IsTouching(curpos, m_buttonBounds) && touchType != InputInterface.GestureType.None) {
 			CheckIfCanUnlock();
 		}
 	}

@@ -14,6 +14,13 @@ public static class ShotCalculation
 	private const float m_3shootPenalization = 0.30f;
 	private const float m_resistancePenalization = 0.1f;
 
+	public enum ShootType : byte
+	{
+		Ko = 0,
+		Normal = 1,
+		Perfect = 2
+	}
+
 	public static void Start()
 	{
 		m_initialBounds = new Rect(Screen.width*0.15f, 

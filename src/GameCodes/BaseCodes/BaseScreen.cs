@@ -15,7 +15,7 @@ public class BaseScreen : MonoBehaviour
 	protected GUIText		m_errorMessage;
 	protected GUIText		m_errorMessageTop;
 
-	protected GameObject addElement( string _name, string _texture, Vector3 _position, Anchor _anchor, Transform _parent = null, bool _scale = false )
+	protected GameObject addElement( string _name, string _texture, Vector3 _position, Anchor _anchor = Anchor.center, Transform _parent = null, bool _scale = false )
 	{
 		float ydif = 1;
 		if(!_scale) ydif = (Screen.width/(float)Screen.height)/0.6666667f;
@@ -42,7 +42,7 @@ public class BaseScreen : MonoBehaviour
 		return go;
 	}
 
-	protected GameObject addText( string _name, string _text, Rect _rect, TextAlignment _align, bool _useShadow, Color? _color = null, TextElement.FontSize _size = TextElement.FontSize.Auto, Transform _parent = null )
+	protected GameObject addText( string _name, string _text, Rect _rect, TextAlignment _align, bool _useShadow = false, Color? _color = null, TextElement.FontSize _size = TextElement.FontSize.Auto, Transform _parent = null )
 	{
 		GameObject go = new GameObject(_name);
 		

@@ -741,7 +741,7 @@ public class Game : MonoBehaviour
 			PlaceDetailedBall();
 		}
 
-		if(Court.GetMainCamera().GetCameraMode() != MainCamera.CameraModes.Static)
+		if(Court.GetMainCamera().GetCameraMode() != ThreePointShotCamera.CameraModes.Static)
 		{
 			return;
 		}

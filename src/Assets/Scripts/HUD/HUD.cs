@@ -415,9 +415,9 @@ public class HUD : MonoBehaviour
 		GameObject ball = new GameObject();
 		string path 	= "UI/Textures/Balones/";
 		float xPosition = 359 + ((ballNumber % 5) * 60);
-		if (result == (byte)Barra.Vuelta.Fallado)
+		if (result == (byte)ShotCalculation.ShootType.Ko)
 			path += "fallo";
-		else if (result == (byte)Barra.Vuelta.Cebado)
+		else if (result == (byte)ShotCalculation.ShootType.Normal)
 		{
 			if (isTricolor)
 				path += "Tricolor";

@@ -45,11 +45,11 @@ public class MenuResultadosChallengeNew : BaseScreen
 		TextureLibrary.FreeTextures();
 		
 		// Background and title
-		addElement("Background", "UI/Textures/BG/bgX", new Vector3(0.5f, 0.5f, -10f), BaseScreen.Anchor.center, null, true);
+		addElement("Background", "UI/Textures/BG/bgX", new Vector3(0.5f, 0.5f, -10f), Anchor.center, null, true);
 		addText ("Title", LocalizationManager.GetTextById(89), new Rect(0.5f, 0.935f, 0.52f, 0.0447f), TextAlignment.Center, true);
 
 		// EXIT button
-		m_exitButton = addElement("Salir", "UI/Textures/Botones/btnSiguiente", new Vector3(0.9f, 0.92f, -8f), BaseScreen.Anchor.center);
+		m_exitButton = addElement("Salir", "UI/Textures/Botones/btnSiguiente", new Vector3(0.9f, 0.92f, -8f), Anchor.center);
 		m_exitButton.AddComponent<ButtonControl>().OnEvent = (param) =>
 		{
 			if (m_errorDisplayed) return;
@@ -57,8 +57,8 @@ public class MenuResultadosChallengeNew : BaseScreen
 		};
 
 		// Name and picture
-		addElement("Name", "UI/Textures/Names/" + Court.GetActivePlayer() + "Name", new Vector3(0.35f, 0.82f, -8f), BaseScreen.Anchor.left);
-		addElement("Image", "UI/Textures/Players/" + Court.GetActivePlayer() + "_low", new Vector3(0f, 0.71f, -8f), BaseScreen.Anchor.left);
+		addElement("Name", "UI/Textures/Names/" + Court.GetActivePlayer() + "Name", new Vector3(0.35f, 0.82f, -8f), Anchor.left);
+		addElement("Image", "UI/Textures/Players/" + Court.GetActivePlayer() + "_low", new Vector3(0f, 0.71f, -8f), Anchor.left);
 
 		// HI SCORE
 		float maxScore = 0f;
@@ -129,7 +129,7 @@ public class MenuResultadosChallengeNew : BaseScreen
 				
 
 		// BASE, RACKS AND BALLS
-		GameObject numberedBase = addElement ("Base", "UI/Textures/Varios/baseResultados", new Vector3(0.5f, 0.34f, -8f), BaseScreen.Anchor.center, null, true);
+		GameObject numberedBase = addElement ("Base", "UI/Textures/Varios/baseResultados", new Vector3(0.5f, 0.34f, -8f), Anchor.center, null, true);
 		
 		// Fill the rack sequentially
 		FillRack(0.51f, gameResult.m_shotsResult[0], gameResult.m_shotsResult[1], gameResult.m_shotsResult[2], gameResult.m_shotsResult[3], gameResult.m_shotsResult[4], numberedBase.transform);
@@ -275,7 +275,7 @@ public class MenuResultadosChallengeNew : BaseScreen
 	
 	void ShowTryAgainButton()
 	{
-		m_tryAgainButton = addElement("TryAgain", "UI/Textures/Botones/btnLogin", new Vector3(0.5f, 0.06f, 21f), BaseScreen.Anchor.center);
+		m_tryAgainButton = addElement("TryAgain", "UI/Textures/Botones/btnLogin", new Vector3(0.5f, 0.06f, 21f), Anchor.center);
 		m_tryAgainButton.AddComponent<ButtonControl>().OnEvent = (param) =>
 		{
 			StartCoroutine(SendScorePetition());
@@ -316,13 +316,13 @@ public class MenuResultadosChallengeNew : BaseScreen
 		addText ("Compartir", LocalizationManager.GetTextById(151), new Rect(0.07f, 0.077f, 0.52f, 0.2f), TextAlignment.Left, false, Color.white, TextElement.FontSize.Medium, null);
 		
 		// TWITTER and FACEBOOK buttons
-		addElement("Twitter", "UI/Textures/Botones/twitterButton",new Vector3(0.79f, 0.065f, -8f), BaseScreen.Anchor.center, null, true).AddComponent<ButtonControl>().OnEvent = (param) =>
+		addElement("Twitter", "UI/Textures/Botones/twitterButton",new Vector3(0.79f, 0.065f, -8f), Anchor.center, null, true).AddComponent<ButtonControl>().OnEvent = (param) =>
 		{
 			AnalyticServicesManager.Instance.GameEvent("MenuResultados_ShareOnTwitter");
 			SocialNetworkTools.TwitterPublishScore((int)m_totalResult, m_player);
 		};
 		
-		addElement("Facebook", "UI/Textures/Botones/facebookButton", new Vector3(0.48f, 0.065f, -8f), BaseScreen.Anchor.center, null, true).AddComponent<ButtonControl>().OnEvent = (param) =>
+		addElement("Facebook", "UI/Textures/Botones/facebookButton", new Vector3(0.48f, 0.065f, -8f), Anchor.center, null, true).AddComponent<ButtonControl>().OnEvent = (param) =>
 		{
 			AnalyticServicesManager.Instance.GameEvent("MenuResultados_ShareOnFacebook");
 			SocialNetworkTools.FacebookPublishScore((int)m_totalResult, m_player);

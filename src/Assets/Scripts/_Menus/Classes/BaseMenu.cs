@@ -240,7 +240,7 @@ public class BaseMenu : MonoBehaviour
     }
 
 
-    public void AddDecorativeElement(Vector2 pos, string name, string image,string secondaryImage,DecorativeElements type,int idMessage)
+    public void AddDecorativeElement(Vector2 pos, string name, string image,string secondaryImage = "",DecorativeElements type = DecorativeElements.Static,int idMessage = 0)
     {
         GameObject stripe = new GameObject();
         stripe.transform.localScale = new Vector3(0, 0, -2);

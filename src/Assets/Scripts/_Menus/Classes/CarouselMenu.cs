@@ -99,7 +99,7 @@ public class CarouselMenu :MonoBehaviour
     {
         switch (m_touchManager.GetGestureType())
         {
-            case InputInterface.GestureType.Iddle:
+            case InputInterface.GestureType.None:
                 {
                     // No se hace nada
                     break;
@@ -282,7 +282,7 @@ public class CarouselMenu :MonoBehaviour
         sliderObject.AddComponent<ScoresSlider>().Init(yPosition, carouselParent, rackBackgroundImage, m_itemCount);
     }
 
-    public void AddPlayerSlider(MenuMostrarJugadores menu, float yPosition, GameObject carouselParent, int playerId, bool lockedMode)
+    public void AddPlayerSlider(MenuMostrarJugadores menu, float yPosition, GameObject carouselParent, int playerId, bool lockedMode = false)
     {
         GameObject sliderObject = new GameObject();
         sliderObject.AddComponent<PlayerSlider>().Init(yPosition, carouselParent, m_itemCount, playerId, lockedMode, menu);

@@ -20,7 +20,7 @@ public class MenuSeleccionJugador : BaseMenu
 		AddButtonOneImage(new Vector2(119, 685), "JUGAR", "UI/Textures/Botones/Play");
 		
 		//si el modo de juego selecionado es 3PShot
-		if(Court.GetGameMode() == Court.GameMode.ThreePointsShot)
+		if(Court.GetGameMode() == Game.GameMode.Challenge)
 		{
 			AddDecorativeElement(new Vector2(158, 38), "Logo", "UI/Textures/Logos/3PShotDuelLogo", "", BaseMenu.DecorativeElements.Static);
 		}

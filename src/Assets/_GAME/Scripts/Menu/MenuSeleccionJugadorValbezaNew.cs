@@ -115,7 +115,7 @@ public class MenuSeleccionJugadorValbezaNew : BaseScreen
 			
 			activeCount++;
 		}
-		if(Court.GetGameMode() == Court.GameMode.ThreePointsShot)
+		if(Court.GetGameMode() == Game.GameMode.Challenge)
 			addElement("Title", "UI/Textures/Logos/3PShotDuelLogo", new Vector3(0.5f,0.915f,-9), Anchor.center);
 		else
 			addElement("Title", "UI/Textures/Logos/EspacioValbezaLogo", new Vector3(0.56f,0.915f,-9), Anchor.center);

@@ -1,0 +1,66 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine's scene is static: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ShotDuel.Tests
+{
+	// The game as the player starts it: in this process (one Root for all tests), or as its own process.
+	public static class Phone
+	{
+		public static void Start()
+		{
+			if (Root.instance == null)
+			{
+				new GameObject("Root").AddComponent<Root>();
+				Engine.Frame();
+			}
+			Time.timeScale = 1;
+		}
+
+		// Back on the main screen, with no match running.
+		public static void Home()
+		{
+			Start();
+			if (UnityEngine.Object.FindObjectOfType(typeof(Game)) != null) Court.EndMenuGame();
+			Time.timeScale = 1;
+			RootControl.changeScreen("MenuInicioNew");
+			Device.Frames(0.2f);
+		}
+
+		public static string Screen() { return Device.Screenshot(); }
+
+		static string Top()
+		{
+			string d = AppContext.BaseDirectory;
+			while (!File.Exists(Path.Combine(d, "README.md"))) d = Path.GetDirectoryName(d);
+			return d;
+		}
+
+		// Starts stubs/Player with the commands on its input; returns what it printed.
+		public static string Run(string commands, string prefsFile = null, string wwwBase = null)
+		{
+			string dll = Path.Combine(Top(), "stubs/Player/bin/Debug/net10.0/Player.dll");
+			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\"")
+			{
+				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
+			};
+			info.Environment["UNITY_PLAYERPREFS"] = prefsFile ?? "";
+			info.Environment["UNITY_WWW_BASE"] = wwwBase ?? "";
+			using (Process p = Process.Start(info))
+			{
+				p.ErrorDataReceived += (s, e) => { };
+				p.BeginErrorReadLine();
+				p.StandardInput.Write(commands.Replace("\r", "") + "\nquit\n");
+				p.StandardInput.Close();
+				string output = p.StandardOutput.ReadToEnd();
+				Assert.True(p.WaitForExit(120000), "the player did not end");
+				return output;
+			}
+		}
+	}
+}
