@@ -94,6 +94,8 @@ namespace UnityEngine
 
 		static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
 
+		static bool OnScreen(Rect r) { return r.xMax >= 0 && r.x <= Screen.width && r.yMax >= 0 && r.y <= Screen.height; }
+
 		// What is drawn, back to front.
 		public static string Screenshot()
 		{
@@ -103,14 +105,14 @@ namespace UnityEngine
 			{
 				if (!c.gameObject.activeInHierarchy || c.m_destroyed) continue;
 				GUITexture gt = c as GUITexture;
-				if (gt != null && gt.enabled)
+				if (gt != null && gt.enabled && OnScreen(gt.GetScreenRect()))
 				{
 					Rect r = gt.GetScreenRect();
 					items.Add(new KeyValuePair<float, string>(c.transform.position.z, string.Format(Inv, "image {0} [{1}] at {2:0},{3:0} size {4:0}x{5:0}",
 						Path(c.transform), gt.texture == null ? "" : gt.texture.name, r.x, r.y, r.width, r.height)));
 				}
 				GUIText tx = c as GUIText;
-				if (tx != null && tx.enabled && !string.IsNullOrEmpty(tx.text))
+				if (tx != null && tx.enabled && !string.IsNullOrEmpty(tx.text) && OnScreen(new Rect(tx.ScreenPoint().x, tx.ScreenPoint().y, 0, 0)))
 				{
 					Vector2 p = tx.ScreenPoint();
 					items.Add(new KeyValuePair<float, string>(c.transform.position.z, string.Format(Inv, "text \"{0}\" at {1:0},{2:0}", tx.text.Replace("\n", "\\n"), p.x, p.y)));

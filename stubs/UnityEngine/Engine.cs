@@ -130,6 +130,7 @@ namespace UnityEngine
 			foreach (Object o in s_destroyQueue.ToArray()) DestroyNow(o);
 			s_destroyQueue.Clear();
 			Time.Advance();
+			if (WWW.s_inFlight > 0) System.Threading.Thread.Sleep((int)(Time.Step * 1000));
 		}
 
 		// Sends a message to every live behaviour (OnApplicationPause, OnApplicationQuit).

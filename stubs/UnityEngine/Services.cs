@@ -68,6 +68,8 @@ namespace UnityEngine
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient s_client = new HttpClient();
+		// Requests on the way: while there are any, frames take their real time (see Engine.Frame).
+		internal static int s_inFlight;
 		Task m_task;
 		public string url;
 		public string error;
@@ -80,6 +82,7 @@ namespace UnityEngine
 		{
 			this.url = url;
 			string target = Redirect(url);
+			System.Threading.Interlocked.Increment(ref s_inFlight);
 			m_task = Run(target, form);
 		}
 		// The setting UNITY_WWW_BASE takes the place of the scheme and host of every request.
@@ -100,6 +103,7 @@ namespace UnityEngine
 				if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
 			}
 			catch (Exception e) { error = e.Message; }
+			finally { System.Threading.Interlocked.Decrement(ref s_inFlight); }
 		}
 		public void Dispose() { }
 	}

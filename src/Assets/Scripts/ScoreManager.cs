@@ -281,10 +281,10 @@ public class ScoreManager : ScriptableObject
 	*/
 	private void AddTrailRackReward (int ballNumber){
 			if (m_racksCompleted < 5) {
-			AddExtraPoints (m_rackTrailBonus*m_playerBonus, true, ballNumber, LocalizationManager.GetTextById(95));
+			AddExtraPoints (m_rackTrailBonus, true, ballNumber, LocalizationManager.GetTextById(95));
 				
 			} else {
-			AddExtraPoints (m_allRacksTrailBonus*m_playerBonus, true, ballNumber, LocalizationManager.GetTextById(96));
+			AddExtraPoints (m_allRacksTrailBonus, true, ballNumber, LocalizationManager.GetTextById(96));
 			}
 	}
 

@@ -268,11 +268,11 @@ public static class Court {
 	}
 
 	public static void ActiveCloth() {
-		m_cloth.GetComponent<InteractiveCloth>().enabled = true;
+		m_hoopCloth.GetComponent<InteractiveCloth>().enabled = true;
 	}
 
 	public static void DesactiveCloth() {
-		m_cloth.GetComponent<InteractiveCloth>().enabled = false;
+		m_hoopCloth.GetComponent<InteractiveCloth>().enabled = false;
 	}
 
 	public static ThreePointShotCamera GetCamera() {
@@ -301,7 +301,7 @@ public static class Court {
 			m_rackStraightShots = 0;
 		} else {
 			m_shotsScored++;
-			m_fullRacksScored++;
+			m_rackStraightShots++;
 			if (m_rackStraightShots == 5) {
 				m_fullRacksScored++;
 			}

@@ -523,7 +523,6 @@ public class Game : MonoBehaviour
 		CheckIfBallAttachedToPlayer();
 
 		DestroyImmediate(m_player);
-		DestroyImmediate(m_player.gameObject);
 		DestroyImmediate(this);
 	}
 	

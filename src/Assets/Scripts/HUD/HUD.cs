@@ -323,6 +323,7 @@ public class HUD : MonoBehaviour
 		shootFeedback.transform.localScale = new Vector3(0.1f, 0.6f, 1f);
 		shootFeedback.transform.position = new Vector3(0.5f, 0.3f, 1f);
 		shootFeedback.name = "filaje";
+		shootFeedback.tag = "ShootFeedBack";
 
 		Vector3 vecToChangeZ = shootFeedback.transform.Find("MainTexture").transform.position;
 		vecToChangeZ.z = -15;
