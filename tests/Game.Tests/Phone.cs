@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -32,7 +33,35 @@ namespace ShotDuel.Tests
 			Device.Frames(0.2f);
 		}
 
-		public static string Screen() { return Device.Screenshot(); }
+		public static string Screen() { Engine.Frame(); return Device.Screenshot(); }
+
+		// Taps the middle of the image drawn for this object path, as a person would.
+		public static void TapOn(string path)
+		{
+			Match m = Regex.Match(Screen(), "image " + Regex.Escape(path) + @" \[[^\]]*\] at (-?\d+),(-?\d+) size (\d+)x(\d+)");
+			Assert.True(m.Success, path + " is not on the screen:\n" + Screen());
+			float x = float.Parse(m.Groups[1].Value), y = float.Parse(m.Groups[2].Value);
+			Device.Tap(x + float.Parse(m.Groups[3].Value) / 2, y + float.Parse(m.Groups[4].Value) / 2);
+		}
+
+		// From the main screen to a running match of that mode, past its intro.
+		public static global::Game StartMatch(string mode)
+		{
+			Home();
+			TapOn("MenuInicioNew/Jugar");
+			TapOn("MenuEligeModoNew/" + mode);
+			TapOn("MenuSeleccionJugadorNew/Play");
+			Device.Frames(8);
+			return (global::Game)UnityEngine.Object.FindObjectOfType(typeof(global::Game));
+		}
+
+		// A drag that starts on the ball, upwards.
+		public static void Shoot()
+		{
+			Vector3 p = Camera.main.WorldToScreenPoint(Court.GetBallHighDetail().transform.position);
+			Device.Drag(p.x, p.y, p.x, p.y + 300, 0.3f);
+			Device.Frames(2);
+		}
 
 		static string Top()
 		{
