@@ -85,11 +85,11 @@ namespace UnityEngine
 			System.Threading.Interlocked.Increment(ref s_inFlight);
 			m_task = Run(target, form);
 		}
-		// The setting UNITY_WWW_BASE takes the place of the scheme and host of every request.
+		// The setting UNITY_WWW_BASE takes the place of the scheme and host of every request; without it no request leaves.
 		internal static string Redirect(string url)
 		{
 			string b = Environment.GetEnvironmentVariable("UNITY_WWW_BASE");
-			if (string.IsNullOrEmpty(b)) return url;
+			if (string.IsNullOrEmpty(b)) return null;
 			Uri u = new Uri(url);
 			return b.TrimEnd('/') + u.PathAndQuery;
 		}
@@ -97,6 +97,7 @@ namespace UnityEngine
 		{
 			try
 			{
+				if (target == null) throw new HttpRequestException("no network here: set UNITY_WWW_BASE to a server on 127.0.0.1");
 				HttpResponseMessage r = form == null ? await s_client.GetAsync(target)
 					: await s_client.PostAsync(target, new FormUrlEncodedContent(form.m_fields));
 				text = await r.Content.ReadAsStringAsync();

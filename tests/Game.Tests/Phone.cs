@@ -13,8 +13,35 @@ namespace ShotDuel.Tests
 	// The game as the player starts it: in this process (one Root for all tests), or as its own process.
 	public static class Phone
 	{
+		// The game-server stand-in, on a free loopback port, for the whole test run; every request goes there.
+		public static string ServerBase;
+		public static readonly System.Collections.Generic.List<string> ServerLog = new System.Collections.Generic.List<string>();
+
+		static void StartServer()
+		{
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(Top(), "stubs/GameServer/bin/Debug/net10.0/GameServer.dll") + "\" " + port)
+			{
+				RedirectStandardOutput = true, UseShellExecute = false
+			};
+			Process server = Process.Start(info);
+			AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (Exception) { } };
+			server.OutputDataReceived += (s, e) => { if (e.Data != null) lock (ServerLog) ServerLog.Add(e.Data); };
+			server.BeginOutputReadLine();
+			for (int i = 0; i < 200 && !ServerHas("LISTENING"); i++) System.Threading.Thread.Sleep(50);
+			Assert.True(ServerHas("LISTENING"), "the game server did not start");
+			ServerBase = "http://127.0.0.1:" + port;
+			Environment.SetEnvironmentVariable("UNITY_WWW_BASE", ServerBase);
+		}
+
+		public static bool ServerHas(string text) { lock (ServerLog) return ServerLog.Exists(l => l.Contains(text)); }
+
 		public static void Start()
 		{
+			if (ServerBase == null) StartServer();
 			if (Root.instance == null)
 			{
 				new GameObject("Root").AddComponent<Root>();
@@ -71,15 +98,16 @@ namespace ShotDuel.Tests
 		}
 
 		// Starts stubs/Player with the commands on its input; returns what it printed.
-		public static string Run(string commands, string prefsFile = null, string wwwBase = null)
+		public static string Run(string commands, string prefsFile = null)
 		{
+			if (ServerBase == null) StartServer();
 			string dll = Path.Combine(Top(), "stubs/Player/bin/Debug/net10.0/Player.dll");
 			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\"")
 			{
 				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
 			};
 			info.Environment["UNITY_PLAYERPREFS"] = prefsFile ?? "";
-			info.Environment["UNITY_WWW_BASE"] = wwwBase ?? "";
+			info.Environment["UNITY_WWW_BASE"] = ServerBase;
 			using (Process p = Process.Start(info))
 			{
 				p.ErrorDataReceived += (s, e) => { };
