@@ -97,6 +97,14 @@ namespace ShotDuel.Tests
 			return d;
 		}
 
+		// A name for a saved-data file that does not exist yet: a first start.
+		public static string NewPrefsFile()
+		{
+			string file = Path.GetTempFileName();
+			File.Delete(file);
+			return file;
+		}
+
 		// Starts stubs/Player with the commands on its input; returns what it printed.
 		public static string Run(string commands, string prefsFile = null)
 		{

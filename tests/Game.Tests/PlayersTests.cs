@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -10,8 +9,7 @@ namespace ShotDuel.Tests
 		[Fact]
 		public void AnAffordablePlayerUnlocksForCoinsForGoodAndJoinsThePicker()
 		{
-			string prefs = Path.GetTempFileName();
-			File.Delete(prefs);
+			string prefs = Phone.NewPrefsFile();
 			string first = Phone.Run("tap 320 216\ntap 576 432\nwait 0.5\ntap 576 432\nwait 0.5\nscreen\ntap 320 182\nscreen\ntap 64 883\nwait 0.5\nscreen", prefs);
 			Assert.Contains("text \"Get for 5\"", first);
 			Assert.Contains("MenuPlayerUnlockedNew/PlayerName [UI/Textures/Names/Jack LeeName]", first);

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -20,8 +19,7 @@ namespace ShotDuel.Tests
 		[Fact]
 		public void SilencioMutesAndUnmutesAndTheStateSurvivesARestart()
 		{
-			string prefs = Path.GetTempFileName();
-			File.Delete(prefs);
+			string prefs = Phone.NewPrefsFile();
 			Assert.Contains("MenuInicioNew/Silencio [UI/Textures/Botones/btnVolumenOn]", Phone.Run("tap 563 778\nscreen", prefs));
 			string second = Phone.Run("screen\ntap 563 778\nscreen", prefs);
 			Assert.Matches("(?s)btnVolumenOn.*btnVolumenOff", second);
@@ -40,8 +38,7 @@ namespace ShotDuel.Tests
 		[Fact]
 		public void SpanishChangesTheTextsAndSurvivesARestart()
 		{
-			string prefs = Path.GetTempFileName();
-			File.Delete(prefs);
+			string prefs = Phone.NewPrefsFile();
 			string first = Phone.Run("tap 563 874\nscreen\ntap 320 326\ntap 320 240\nscreen", prefs);
 			Assert.Matches("(?s)\"OPTIONS\".*\"OPCIONES\"", first);
 			Assert.Contains("\"OPCIONES\"", Phone.Run("tap 563 874\nscreen", prefs));
