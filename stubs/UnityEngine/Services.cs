@@ -39,7 +39,13 @@ namespace UnityEngine
 		static void Write()
 		{
 			string f = FilePath;
-			if (!string.IsNullOrEmpty(f)) File.WriteAllText(f, JsonSerializer.Serialize(s_values.ToDictionary(p => p.Key, p => p.Value is float ? (object)(double)(float)p.Value : p.Value)));
+			if (!string.IsNullOrEmpty(f)) File.WriteAllText(f, JsonSerializer.Serialize(s_values.ToDictionary(p => p.Key, p => p.Value is float ? (object)FloatNumber((float)p.Value) : p.Value)));
+		}
+		// A float keeps a decimal point in the file (1 is written 1.0), so Load reads it back as a float.
+		static JsonElement FloatNumber(float v)
+		{
+			string s = ((double)v).ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+			return JsonDocument.Parse(s.Contains(".") || s.Contains("E") ? s : s + ".0").RootElement;
 		}
 		static void Set(string k, object v) { Values[k] = v; Write(); }
 

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -75,17 +76,18 @@ namespace ShotDuel.Tests
 		[Fact]
 		public void ProfileRecordsShowWhatGameConfigSaved()
 		{
+			// Saved in one start (this one, writing to the file), shown at the next.
 			Phone.Home();
+			string prefs = Phone.NewPrefsFile();
+			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
 			PlayerPrefs.SetFloat("CanastasFalladasSurvival", 13);
 			PlayerPrefs.SetFloat("TotalTime", 125);
-			Phone.TapOn("MenuInicioNew/Ranking");
-			Phone.TapOn("MenuRecordsNew/Records");
-			string screen = Phone.Screen();
+			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", null);
+			string screen = Phone.Run("tap 518 221\ntap 320 487\nscreen\ntap 64 883\nscreen", prefs);
 			Assert.Contains("\"STATISTICS\"", screen);
 			Assert.Matches("(?s)\"SURVIVAL MODE\".*\"Failed shots\".*\"13\"", screen);
 			Assert.Matches("\"Game time\" at \\d+,(\\d+)\\ntext \"0:2:05\" at \\d+,\\1", screen);
-			Phone.TapOn("MenuHighScoresNew/Atras");
-			Assert.Contains("image MenuRecordsNew/", Phone.Screen());
+			Assert.Matches("(?s)MenuHighScoresNew/Atras.*image MenuRecordsNew/", screen);
 		}
 
 		[Fact]
