@@ -76,12 +76,13 @@ namespace ShotDuel.Tests
 		[Fact]
 		public void ProfileRecordsShowWhatGameConfigSaved()
 		{
-			// Saved in one start (this one, writing to the file), shown at the next.
+			// Saved in one start (this one, writing to the file, in English), shown at the next.
 			Phone.Home();
 			string prefs = Phone.NewPrefsFile();
 			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
 			PlayerPrefs.SetFloat("CanastasFalladasSurvival", 13);
 			PlayerPrefs.SetFloat("TotalTime", 125);
+			PlayerPrefs.SetInt("Idioma", 1);
 			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", null);
 			string screen = Phone.Run("tap 518 221\ntap 320 487\nscreen\ntap 64 883\nscreen", prefs);
 			Assert.Contains("\"STATISTICS\"", screen);
