@@ -45,7 +45,7 @@ namespace UnityEngine
 		static JsonElement FloatNumber(float v)
 		{
 			string s = ((double)v).ToString("R", System.Globalization.CultureInfo.InvariantCulture);
-			return JsonDocument.Parse(s.Contains(".") || s.Contains("E") ? s : s + ".0").RootElement;
+			return JsonSerializer.Deserialize<JsonElement>(s.Contains(".") || s.Contains("E") ? s : s + ".0");
 		}
 		static void Set(string k, object v) { Values[k] = v; Write(); }
 
