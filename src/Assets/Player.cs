@@ -64,7 +64,7 @@ public void Init (Game game, string playerName) {
 
 
 		m_state = PlayerState.Iddle;
-        m_animState = animation["Iddle"];
+        m_animState = animation[GetAnimName("Iddle")];
         m_animState.layer = 0;
         animation.Play(GetAnimName("Iddle"));
 
@@ -123,12 +123,12 @@ public void Init (Game game, string playerName) {
         if (m_state == PlayerState.Shoot){
             if (m_jumpTime > 0.5f) {
                 m_state = PlayerState.EndShoot;
-				m_animState = animation["TiroFin"];
+				m_animState = animation[GetAnimName("TiroFin")];
 				m_animState.layer = 1;
 				if (m_jumpTime > 0.7f){
 					animation.Play(GetAnimName("TiroFin"), PlayMode.StopSameLayer);
 				}else{	
-					animation.Blend("TiroFin", 0.9f, 0.7f);	
+					animation.Blend(GetAnimName("TiroFin"), 0.9f, 0.7f);	
 				}
             }	
         }else if(m_state == PlayerState.EndShoot || m_state == PlayerState.Jump){
@@ -191,9 +191,9 @@ public void Init (Game game, string playerName) {
 	
     void EndTransition() {
             
-        m_animState = animation["Iddle"];
+        m_animState = animation[GetAnimName("Iddle")];
         m_animState.layer = 1;
-        animation.Blend("Iddle", 1.0f, 20.0f);
+        animation.Blend(GetAnimName("Iddle"), 1.0f, 20.0f);
 
         m_rigidbody.velocity = Vector3.zero;
         m_rigidbody.angularVelocity = Vector3.zero;
@@ -218,10 +218,10 @@ public void Init (Game game, string playerName) {
             m_state = PlayerState.Jump;
             m_jumpTime = 0.0f;
             animation.Play(GetAnimName("Suspension"));
-            m_animState = animation["Suspension"];
+            m_animState = animation[GetAnimName("Suspension")];
         } else {
             m_animState.time = 0.4f;
-			m_animState = animation["Tiro"];
+			m_animState = animation[GetAnimName("Tiro")];
             m_animState.layer = 1;
             animation.Play(GetAnimName("Tiro"), PlayMode.StopAll);
         }
@@ -272,7 +272,7 @@ public void Init (Game game, string playerName) {
     }
 	
 	public void PlayIddleAnimation(){
-		m_animState = animation["Relax"];
+		m_animState = animation[GetAnimName("Relax")];
         m_animState.layer = 1;
         animation.Play(GetAnimName("Relax"), PlayMode.StopAll);
 	}

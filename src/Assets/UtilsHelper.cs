@@ -40,7 +40,7 @@ public static class Utils
 		}
 
         // Calculamos los segundos
-		string[] _arraytime = time.ToString ().Split ('.');
+		string[] _arraytime = time.ToString (System.Globalization.CultureInfo.InvariantCulture).Split ('.');
 		_seconds = _arraytime[0].ToString ();
 		
 		if (_seconds == "0")
@@ -78,7 +78,7 @@ public static class Utils
 		
         // Calculamos los segundos
 		string _seconds;
-		string[] _arraytime = time.ToString ().Split ('.');
+		string[] _arraytime = time.ToString (System.Globalization.CultureInfo.InvariantCulture).Split ('.');
 		_seconds = _arraytime[0].ToString ();
 		
         int _hours = 0;

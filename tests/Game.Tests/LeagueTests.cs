@@ -59,6 +59,13 @@ namespace ShotDuel.Tests
 			Assert.Contains("text \"jugador1\"", again);
 			Assert.Contains("text \"********\"", again);
 			Phone.TapOn("MenuLoginValbeza/TickTextBox");
+
+			// Without the tick, going back keeps nothing of what was typed.
+			Type("textBoxLogin", "otro");
+			Type("textBoxPassword", "clave");
+			Phone.TapOn("MenuLoginValbeza/Atras");
+			Assert.Equal("jugador1", PlayerPrefs.GetString("ValbezaUser"));
+			Assert.Equal("canasta3", PlayerPrefs.GetString("ValbezaPassword"));
 		}
 
 		[Fact]
@@ -102,6 +109,41 @@ namespace ShotDuel.Tests
 			Device.Frames(1);
 			Assert.Contains("\"Thank you\"", Phone.Screen());
 			Assert.True(Phone.ServerHas("SCORE 102 Namloc 0"));
+
+			// A reply that is not the service's answer is an error that can be retried too.
+			Phone.TapOn("MenuResultadosChallengeNew/ErrorLayer/OKButton");
+			Phone.TapOn("MenuResultadosChallengeNew/Salir");
+			Phone.TapOn("MenuReintentarNew/Replay");
+			System.Environment.SetEnvironmentVariable("UNITY_WWW_BASE", NotTheService());
+			try { Device.Frames(71); }
+			finally { System.Environment.SetEnvironmentVariable("UNITY_WWW_BASE", Phone.ServerBase); }
+			Phone.TapOn("MenuResultadosChallengeNew/ErrorLayer/OKButton");
+			Phone.TapOn("MenuResultadosChallengeNew/TryAgain");
+			Device.Frames(1);
+			Assert.Contains("\"Thank you\"", Phone.Screen());
+		}
+
+		// A server on this machine that answers every request with a web page.
+		static string NotTheService()
+		{
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			System.Net.HttpListener page = new System.Net.HttpListener();
+			page.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			page.Start();
+			System.Threading.Tasks.Task.Run(() =>
+			{
+				while (page.IsListening)
+				{
+					System.Net.HttpListenerContext c = page.GetContext();
+					byte[] body = System.Text.Encoding.UTF8.GetBytes("<html>Mantenimiento</html>");
+					c.Response.OutputStream.Write(body, 0, body.Length);
+					c.Response.Close();
+				}
+			});
+			return "http://127.0.0.1:" + port;
 		}
 
 		[Fact]

@@ -49,13 +49,20 @@ namespace ShotDuel.Tests
 		[Fact]
 		public void PauseResumesOrQuitsAfterConfirmation()
 		{
-			Phone.StartMatch("Challenge");
+			global::Game game = Phone.StartMatch("Challenge");
 			Device.Tap(600, 900);
 			Assert.Contains("image MenuOpcionesInGameNew/", Phone.Screen());
 			Assert.Equal(0, Time.timeScale);
+			Assert.True(Court.GetPauseInGame());
 			Phone.TapOn("MenuOpcionesInGameNew/Salir");
 			Assert.DoesNotContain("image MenuOpcionesInGameNew/", Phone.Screen());
 			Assert.Equal(1, Time.timeScale);
+			Assert.False(Court.GetPauseInGame());
+			// The HUD's toggle hides it and brings it back.
+			game.GetHUD().ShowHideHud();
+			Assert.False(game.GetHUD().gameObject.activeSelf);
+			game.GetHUD().ShowHideHud();
+			Assert.True(game.GetHUD().gameObject.activeSelf);
 
 			Device.Tap(600, 900);
 			Phone.TapOn("MenuOpcionesInGameNew/Atras");
@@ -105,6 +112,60 @@ namespace ShotDuel.Tests
 			Assert.Equal(expected, ShotCalculation.GetVectorShotCalculation(ball, prev, Vector3.zero, player, power));
 		}
 
+		[Fact]
+		public void ShotErrorAndTimeErrorRules()
+		{
+			Phone.Start();
+			InputInterface.SlideInfo slide = new InputInterface.SlideInfo();
+			slide.initSlide = new Vector2(320, 100);
+			slide.endSlide = new Vector2(320, 600);
+			Assert.Equal(0, ShotCalculation.ShowShotError(slide));
+			slide.endSlide = new Vector2(320, 940);
+			Assert.Equal(1, ShotCalculation.ShowShotError(slide));
+			Assert.Equal(0, ShotCalculation.GetTimeError(0.3f));
+			// Just past the perfect time the error starts near zero.
+			Assert.InRange(ShotCalculation.GetTimeError(0.41f), 0, 2);
+		}
+
+		[Fact]
+		public void FireFollowsTheBallAndATallPlayerKeepsToHisClips()
+		{
+			Phone.StartMatch("Challenge");
+			global::Player player = (global::Player)Object.FindObjectOfType(typeof(global::Player));
+			Assert.Equal("IddleAlto", player.GetAnimName("Iddle"));
+
+			// Five in a row: the ball is on fire; the flames hide with the ball and come back with it.
+			Court.SetOnFire(true);
+			GameObject fire = ((FireBall)Object.FindObjectOfType(typeof(FireBall))).gameObject;
+			Renderer flames = fire.renderer;
+			Court.GetBallHighDetail().renderer.enabled = false;
+			Device.Frames(0.1f);
+			Assert.False(fire.activeSelf && flames.enabled);
+			Court.GetBallHighDetail().renderer.enabled = true;
+			Device.Frames(0.1f);
+			Assert.True(fire.activeSelf && flames.enabled);
+			Court.SetOnFire(false);
+
+			// At the end of the match the player rests on the tall clips only.
+			for (int i = 0; i < 70 * 30 && !player.animation.IsPlaying("RelaxAlto"); i++) Engine.Frame();
+			Assert.True(player.animation.IsPlaying("IddleAlto"));
+			Assert.False(player.animation.IsPlaying("Iddle"));
+			Phone.Home();
+		}
+
+		[Fact]
+		public void CameraShakesAsStrongAsAskedAndComesBack()
+		{
+			Phone.Home();
+			Transform camera = Camera.main.transform;
+			Vector3 home = camera.localPosition;
+			Court.ShakeCamera(0.5f, 1f);
+			float furthest = 0;
+			for (int i = 0; i < 30; i++) { Engine.Frame(); furthest = Mathf.Max(furthest, (camera.localPosition - home).magnitude); }
+			Assert.True(furthest > 0.2f);
+			Assert.Equal(home, camera.localPosition);
+		}
+
 		static float Score(int bonus, params byte[] shots)
 		{
 			global::Game game = (global::Game)Object.FindObjectOfType(typeof(global::Game)) ?? Phone.StartMatch("Challenge");
@@ -123,6 +184,8 @@ namespace ShotDuel.Tests
 			Assert.Equal(4, Score(2, 1, 0, 1));
 			// Trails add 10 x bonus x trails so far; a full trail rack adds its bonus once multiplied.
 			Assert.Equal(20 + 2 + 40 + 4 + 60 + 6 + 80 + 8 + 100 + 50 + 60 + 100, Score(2, 2, 2, 2, 2, 2));
+			// The fifth tricolour ball scored, over five racks, adds 20 x bonus.
+			Assert.Equal(5 * 10 + 40, Score(2, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1));
 			Phone.Home();
 		}
 

@@ -19,6 +19,26 @@ namespace ShotDuel.Tests
 			Assert.Contains("\"1/3\"", second);
 		}
 
+		[Fact]
+		public void TheNextStartKeepsTheLocksAndEachPlayersBestScore()
+		{
+			// Saved in one start (this one, writing to the file): El Duque locked, a best score of 75 for Scope.
+			Phone.Home();
+			string prefs = Phone.NewPrefsFile();
+			float best = PlayerPrefs.GetFloat("Scope_RecordChallengePoints");
+			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
+			PlayerPrefs.SetInt("Idioma", 1);
+			PlayerPrefs.SetFloat("Scope_RecordChallengePoints", 75);
+			EncryptedPlayerPrefs.SetInt("ElDuque", 0);
+			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", null);
+			PlayerPrefs.SetFloat("Scope_RecordChallengePoints", best);
+			EncryptedPlayerPrefs.SetInt("ElDuque", 1);
+			string screen = Phone.Run("tap 122 221\ntap 320 480\nscreen\ntap 576 432\nwait 0.5\ntap 320 202\nwait 70\nscreen", prefs);
+			Assert.Contains("\"1/1\"", screen);
+			Assert.DoesNotContain("MenuSeleccionJugadorNew/Next", screen);
+			Assert.Contains("text \"75 Pts\"", screen);
+		}
+
 		static void ToPage(int page)
 		{
 			Phone.Home();
@@ -60,6 +80,10 @@ namespace ShotDuel.Tests
 			Device.Frames(0.2f);
 			Assert.Contains("\"Payment declined: unpaid\"", Phone.Screen());
 			Assert.Equal(coins, Court.GetPlayerCoins());
+			Phone.TapOn("MenuCompraMonedas/ErrorLayer/OKButton");
+			Phone.TapOn("MenuCompraMonedas/Pack_coins_10");
+			Device.Frames(0.2f);
+			Assert.Contains("\"Payment declined: unpaid\"", Phone.Screen());
 			Phone.TapOn("MenuCompraMonedas/ErrorLayer/OKButton");
 			try
 			{

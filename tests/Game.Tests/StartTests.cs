@@ -23,7 +23,10 @@ namespace ShotDuel.Tests
 			Assert.Contains("MenuInicioNew/Silencio [UI/Textures/Botones/btnVolumenOn]", Phone.Run("tap 563 778\nscreen", prefs));
 			string second = Phone.Run("screen\ntap 563 778\nscreen", prefs);
 			Assert.Matches("(?s)btnVolumenOn.*btnVolumenOff", second);
-			Assert.Contains("MenuInicioNew/Silencio [UI/Textures/Botones/btnVolumenOff]", Phone.Run("screen", prefs));
+			string third = Phone.Run("screen\ntap 563 874\nscreen", prefs);
+			Assert.Contains("MenuInicioNew/Silencio [UI/Textures/Botones/btnVolumenOff]", third);
+			// The language of the first start (English) is not lost when the sound is saved.
+			Assert.Contains("\"OPTIONS\"", third);
 		}
 
 		[Fact]
@@ -106,6 +109,16 @@ namespace ShotDuel.Tests
 		[Fact]
 		public void JugarLeadsThroughModeAndPickerToAMatchWithARunningClock()
 		{
+			// A phone whose numbers have a decimal comma.
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
+			try { PlayToTheClock(); }
+			finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+		}
+
+		static void PlayToTheClock()
+		{
+			Assert.Equal("0:2:05", Utils.GetTimeToStringSeconds(125.5f));
 			Phone.Home();
 			Phone.TapOn("MenuInicioNew/Jugar");
 			Phone.TapOn("MenuEligeModoNew/Challenge");

@@ -16,6 +16,7 @@ public class CameraShake : MonoBehaviour
 		m_initCameraPos = m_mainCamera.transform.localPosition;
 		m_lastCamPos = m_mainCamera.transform.position;
 		m_curTime = time;
+		m_intensity = intensity;
 		m_alive = true;
 	}
 
@@ -28,6 +29,7 @@ public class CameraShake : MonoBehaviour
 
 		if(m_curTime < 0)
 		{
+			m_mainCamera.transform.localPosition = m_initCameraPos;
 			m_alive = false;
 			return;
 		}

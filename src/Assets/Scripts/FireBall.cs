@@ -16,10 +16,8 @@ public class FireBall : MonoBehaviour
     {
       if (!m_ball)
         return;
-      if (m_ball.renderer.enabled)
-        gameObject.SetActive(true);
-      else
-         gameObject.SetActive(false);
+      foreach (Renderer flame in GetComponentsInChildren<Renderer>())
+        flame.enabled = m_ball.renderer.enabled;
 
         gameObject.transform.position = new Vector3(m_dummyFire.transform.position.x, m_ball.transform.position.y + Blackboard.fireBallPos.y, m_dummyFire.transform.position.z);
 

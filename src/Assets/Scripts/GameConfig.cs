@@ -142,11 +142,13 @@ public sealed class GameConfig
             {
                 LocalizationManager.SetLanguage(SystemLanguage.Spanish);
                 PlayerPrefs.SetInt("Idioma", 0);
+                m_configOptions["Idioma"] = 0;
             }
             else
             {
                 LocalizationManager.SetLanguage(SystemLanguage.English);
                 PlayerPrefs.SetInt("Idioma", 1);
+                m_configOptions["Idioma"] = 1;
             }
             PlayerPrefs.SetFloat("GamesPlayed", 0);
             // Se desbloquean los personajes de la primera vez aquellos que no portan coste de desbloqueo en coins
@@ -343,10 +345,10 @@ public sealed class GameConfig
             else {
                 m_playersLocked.Add(players[i], 0);
             }
-            PlayerPrefs.SetFloat(players[i] + "_RecordChallengePoints", 0);
-            PlayerPrefs.SetFloat(players[i] + "_RecordSurvivalPoints", 0);
-            PlayerPrefs.SetFloat(players[i] + "_RecordSurvivalTime", 0);
-            PlayerPrefs.SetFloat(players[i] + "_RecordValbezaPoints", 0);
+            PlayerPrefs.SetFloat(players[i] + "_RecordChallengePoints", PlayerPrefs.GetFloat(players[i] + "_RecordChallengePoints", 0));
+            PlayerPrefs.SetFloat(players[i] + "_RecordSurvivalPoints", PlayerPrefs.GetFloat(players[i] + "_RecordSurvivalPoints", 0));
+            PlayerPrefs.SetFloat(players[i] + "_RecordSurvivalTime", PlayerPrefs.GetFloat(players[i] + "_RecordSurvivalTime", 0));
+            PlayerPrefs.SetFloat(players[i] + "_RecordValbezaPoints", PlayerPrefs.GetFloat(players[i] + "_RecordValbezaPoints", 0));
 
         }
     }

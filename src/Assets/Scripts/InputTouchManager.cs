@@ -32,6 +32,8 @@ public class InputTouchManager : InputInterface
 
 
 			_initGesturePosition = touch.position;
+			_lastInputPosition = touch.position;
+			_currentInputPosition = touch.position;
 
 			this._slidePositions.Clear();
 			this._slidePositions.Add(touch.position);

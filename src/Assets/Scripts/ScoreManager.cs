@@ -176,6 +176,10 @@ public class ScoreManager : ScriptableObject
 		if (isTricolor) {
 			m_tricolorBallsScored ++;
 			m_scoredTricolor ++;
+			if(m_tricolorBallsScored == 5){
+				m_tricolorBallsScored = 0;
+				AddExtraPoints (m_allTriColorBallsBonus*m_playerBonus, true, ballNumber, LocalizationManager.GetTextById(92));
+			}
 		}
 	}
 
@@ -206,7 +210,7 @@ public class ScoreManager : ScriptableObject
 		if (isTricolor) {
 			m_tricolorBallsScored++;
 			m_scoredTricolor ++;
-			if(m_scoredTricolor == 5){
+			if(m_tricolorBallsScored == 5){
 				m_tricolorBallsScored = 0;
 				AddExtraPoints (m_allTriColorBallsBonus*m_playerBonus, true, ballNumber, LocalizationManager.GetTextById(92));
 			} 

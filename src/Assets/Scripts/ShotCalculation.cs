@@ -90,7 +90,7 @@ public static class ShotCalculation
 			
 		}
 
-		return 1;
+		return 0;
 	}
 
 	public static Blackboard.ShootType GetVectorShotCalculation(Vector3 ballPos, Vector3 prevBallPos, Vector3 hoopPos, PlayersInfo.CharacterData playerData, PowerBar.PowerResult powerResult)
@@ -243,7 +243,7 @@ public static class ShotCalculation
 			
 		} else if (time > m_maxPerfectTimeShot) {
 			
-			result = Mathf.Pow(0.4f, m_minPerfectTimeShot - time);
+			result = Mathf.Pow(0.4f, m_maxPerfectTimeShot - time);
 			
 			if(result > 2){
 				result = 100;

@@ -128,7 +128,7 @@ public class BaseScreen : MonoBehaviour
 		
 		formattedText = GetFormattedText(style, _text);
 		_text.text = formattedText;
-		fontBoundaries = style.CalcSize(guiContent);
+		fontBoundaries = style.CalcSize(new GUIContent(formattedText));
 		
 		if (fontBoundaries.x > m_textBounds.width*.95f || fontBoundaries.y > m_textBounds.height*.95f)
 		{			
@@ -138,7 +138,7 @@ public class BaseScreen : MonoBehaviour
 			
 			formattedText = GetFormattedText(style, _text);
 			_text.text = formattedText;
-			fontBoundaries = style.CalcSize(guiContent);
+			fontBoundaries = style.CalcSize(new GUIContent(formattedText));
 		
 			if (fontBoundaries.x > m_textBounds.width*.95f || fontBoundaries.y > m_textBounds.height*.95f)
 			{
@@ -148,7 +148,7 @@ public class BaseScreen : MonoBehaviour
 				
 				formattedText = GetFormattedText(style, _text);
 				_text.text = formattedText;
-				fontBoundaries = style.CalcSize(guiContent);
+				fontBoundaries = style.CalcSize(new GUIContent(formattedText));
 			}
 		}
 
@@ -344,6 +344,7 @@ public class BaseScreen : MonoBehaviour
 
 	protected virtual void ClosePopUp()
 	{
+		m_errorDisplayed = false;
 		Object.Destroy(m_errorLayer);
 	}
 }

@@ -51,6 +51,7 @@ public class MenuSeleccionJugadorNew : BaseScreen
             next.SetActive(true);
         });
         prev.SetActive(false);
+        next.SetActive(playersUnlocked > 1);
         int pageIndex = 0;
         for (int i = 0; i < PlayersInfo.GetPlayerNumber(); i++)
         {

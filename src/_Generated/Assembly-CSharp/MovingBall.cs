@@ -58,7 +58,7 @@ public static class MovingBall
         m_glow.active = true;
         m_game.GetPowerBar().UnlockBar();
         Vector2 currentPosition = Court.GetTouchManager().GetCurrentPosition();
-        m_initTouchPos = Camera.main.ScreenToWorldPoint(new Vector3(currentPosition.x, currentPosition.y, Camera.main.nearClipPlane));
+        m_initTouchPos = currentPosition;
     }
 
     public static void StartBallPosition(Vector3 startPos)

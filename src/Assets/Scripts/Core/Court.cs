@@ -198,6 +198,7 @@ public static class Court {
 	}
 
 	public static void ResumeGame() {
+		m_ingameMenus = false;
 		m_game.GetComponent<Game>().ResumeGame();
 	}
 

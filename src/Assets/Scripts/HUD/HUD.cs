@@ -120,6 +120,7 @@ public class HUD : MonoBehaviour
 	
 	public void ShowHud()
 	{
+		m_guiHidden = false;
 		m_HUD.active = true;
 		m_HUD.SetActiveRecursively(true);
         Court.GetParticleParent().gameObject.SetActiveRecursively(true);
@@ -127,6 +128,7 @@ public class HUD : MonoBehaviour
 		
 	public void HideHud()
 	{		
+		m_guiHidden = true;
 		m_HUD.active = false;
 		m_HUD.SetActiveRecursively(false);
         Court.GetParticleParent().gameObject.SetActiveRecursively(false);

@@ -49,7 +49,8 @@ public class MenuLoginValbeza : BaseScreen
 			if(m_errorDisplayed)
 				return;	
 			
-			SaveUserAndPass();
+			if(m_isTickActive)
+				SaveUserAndPass();
 			RootControl.changeScreen("MenuEligeModoNew");
 		});
 		

@@ -453,8 +453,8 @@ public class MenuManager : MonoBehaviour {
 		{
 			SetState(MenuState.Start);
 		}
-
-		SetState(MenuState.TryAgain);
+		else
+			SetState(MenuState.TryAgain);
 	}
 
 	

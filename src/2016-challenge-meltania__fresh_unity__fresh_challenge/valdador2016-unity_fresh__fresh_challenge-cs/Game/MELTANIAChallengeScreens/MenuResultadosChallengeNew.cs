@@ -268,6 +268,11 @@ public class MenuResultadosChallengeNew : BaseScreen
 				}
 			}catch{
 				Debug.Log("ERROR LOGIN EN VALBEZA");
+				m_errorMessageTop.text = "Error";
+				m_errorMessage.text = GetFormattedTextExtern(LocalizationManager.GetTextById(155), m_errorMessage);
+				m_screenState = SendDataState.Error;
+				ShowOKButton();
+				ShowOkButton();
 			}
 		}
 

@@ -280,6 +280,7 @@ public class CarouselMenu :MonoBehaviour
     {
         GameObject sliderObject = new GameObject();
         sliderObject.AddComponent<ScoresSlider>().Init(yPosition, carouselParent, rackBackgroundImage, m_itemCount);
+        RegisterSlider(sliderObject);
     }
 
     public void AddPlayerSlider(MenuMostrarJugadores menu, float yPosition, GameObject carouselParent, int playerId, bool lockedMode = false)

@@ -11,6 +11,8 @@ public class OneImageTextIcon : OneImageText
     public void Init(Vector2 pos, string action, string image, int textId, Rect textPosition, string icon, Vector2 iconPos)
     {
         Init(pos, action, image, textId, textPosition);
+        m_ratioX = Screen.width / Blackboard.BaseScreenRes.x;
+        m_ratioY = Screen.height / Blackboard.BaseScreenRes.y;
         GameObject en = new GameObject();
         en.name = "newIcon";
         en.AddComponent<GuiElement>().Init(iconPos, "Icon_", icon);
