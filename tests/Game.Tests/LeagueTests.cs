@@ -126,10 +126,7 @@ namespace ShotDuel.Tests
 		// A server on this machine that answers every request with a web page.
 		static string NotTheService()
 		{
-			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
+			int port = Phone.FreePort();
 			System.Net.HttpListener page = new System.Net.HttpListener();
 			page.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			page.Start();

@@ -17,12 +17,19 @@ namespace ShotDuel.Tests
 		public static string ServerBase;
 		public static readonly System.Collections.Generic.List<string> ServerLog = new System.Collections.Generic.List<string>();
 
-		static void StartServer()
+		// A loopback port that nothing listens on.
+		public static int FreePort()
 		{
 			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
+			return port;
+		}
+
+		static void StartServer()
+		{
+			int port = FreePort();
 			ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(Top(), "stubs/GameServer/bin/Debug/net10.0/GameServer.dll") + "\" " + port)
 			{
 				RedirectStandardOutput = true, UseShellExecute = false
@@ -103,6 +110,16 @@ namespace ShotDuel.Tests
 			string file = Path.GetTempFileName();
 			File.Delete(file);
 			return file;
+		}
+
+		// A new saved-data file holding this process's saved data plus what save sets: an earlier start.
+		public static string SavedFile(Action save)
+		{
+			string prefs = NewPrefsFile();
+			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
+			try { save(); }
+			finally { Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", null); }
+			return prefs;
 		}
 
 		// Starts stubs/Player with the commands on its input; returns what it printed.

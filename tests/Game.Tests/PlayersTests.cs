@@ -24,13 +24,13 @@ namespace ShotDuel.Tests
 		{
 			// Saved in one start (this one, writing to the file): El Duque locked, a best score of 75 for Scope.
 			Phone.Home();
-			string prefs = Phone.NewPrefsFile();
 			float best = PlayerPrefs.GetFloat("Scope_RecordChallengePoints");
-			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
-			PlayerPrefs.SetInt("Idioma", 1);
-			PlayerPrefs.SetFloat("Scope_RecordChallengePoints", 75);
-			EncryptedPlayerPrefs.SetInt("ElDuque", 0);
-			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", null);
+			string prefs = Phone.SavedFile(() =>
+			{
+				PlayerPrefs.SetInt("Idioma", 1);
+				PlayerPrefs.SetFloat("Scope_RecordChallengePoints", 75);
+				EncryptedPlayerPrefs.SetInt("ElDuque", 0);
+			});
 			PlayerPrefs.SetFloat("Scope_RecordChallengePoints", best);
 			EncryptedPlayerPrefs.SetInt("ElDuque", 1);
 			string screen = Phone.Run("tap 122 221\ntap 320 480\nscreen\ntap 576 432\nwait 0.5\ntap 320 202\nwait 70\nscreen", prefs);
@@ -102,12 +102,12 @@ namespace ShotDuel.Tests
 		{
 			// Saved in one start (this one, writing to the file, in English), shown at the next.
 			Phone.Home();
-			string prefs = Phone.NewPrefsFile();
-			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", prefs);
-			PlayerPrefs.SetFloat("CanastasFalladasSurvival", 13);
-			PlayerPrefs.SetFloat("TotalTime", 125);
-			PlayerPrefs.SetInt("Idioma", 1);
-			Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", null);
+			string prefs = Phone.SavedFile(() =>
+			{
+				PlayerPrefs.SetFloat("CanastasFalladasSurvival", 13);
+				PlayerPrefs.SetFloat("TotalTime", 125);
+				PlayerPrefs.SetInt("Idioma", 1);
+			});
 			string screen = Phone.Run("tap 518 221\ntap 320 487\nscreen\ntap 64 883\nscreen", prefs);
 			Assert.Contains("\"STATISTICS\"", screen);
 			Assert.Matches("(?s)\"SURVIVAL MODE\".*\"Failed shots\".*\"13\"", screen);
