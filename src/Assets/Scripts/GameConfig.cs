@@ -365,49 +365,49 @@ public sealed class GameConfig
     private static void LoadAchievementsLocked()
     {
         m_achivementsInfo = new Dictionary<int, int>();
-        m_achivementsInfo.Add(100, 0);
-        m_achivementsInfo.Add(101, 0);
-        m_achivementsInfo.Add(102, 0);
-        m_achivementsInfo.Add(103, 0);
-        m_achivementsInfo.Add(104, 0);
-        m_achivementsInfo.Add(105, 0);
-        m_achivementsInfo.Add(106, 0);
-        m_achivementsInfo.Add(107, 0);
-        m_achivementsInfo.Add(108, 0);
-        m_achivementsInfo.Add(109, 0);
-        m_achivementsInfo.Add(110, 0);
-        m_achivementsInfo.Add(111, 0);
-        m_achivementsInfo.Add(112, 0);
-        m_achivementsInfo.Add(113, 0);
-        m_achivementsInfo.Add(114, 0);
-        m_achivementsInfo.Add(115, 0);
-        m_achivementsInfo.Add(116, 0);
-        m_achivementsInfo.Add(117, 0);
-        m_achivementsInfo.Add(118, 0);
-        m_achivementsInfo.Add(119, 0);
-        m_achivementsInfo.Add(120, 0);
-        m_achivementsInfo.Add(121, 0);
-        m_achivementsInfo.Add(122, 0);
-        m_achivementsInfo.Add(123, 0);
-        m_achivementsInfo.Add(124, 0);
-        m_achivementsInfo.Add(125, 0);
-        m_achivementsInfo.Add(126, 0);
-        m_achivementsInfo.Add(127, 0);
-        m_achivementsInfo.Add(128, 0);
-        m_achivementsInfo.Add(129, 0);
-        m_achivementsInfo.Add(130, 0);
-        m_achivementsInfo.Add(131, 0);
-        m_achivementsInfo.Add(132, 0);
-        m_achivementsInfo.Add(133, 0);
-        m_achivementsInfo.Add(134, 0);
-        m_achivementsInfo.Add(135, 0);
-        m_achivementsInfo.Add(136, 0);
-        m_achivementsInfo.Add(137, 0);
-        m_achivementsInfo.Add(139, 0);
-        m_achivementsInfo.Add(140, 0);
-        m_achivementsInfo.Add(142, 0);
-        m_achivementsInfo.Add(141, 0);
-        m_achivementsInfo.Add(143, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C100Canastas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C1000Canastas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C5000Canastas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C10000Canastas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C25000Canastas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C50000Canastas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C100000Canastas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C100Estelas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C500Estelas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C1000Estelas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C2400Estelas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C5000Estelas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C10000Estelas, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C25BalonesMulticolor, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C100BalonesMulticolor, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C500BalonesMulticolor, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C1000BalonesMulticolor, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C3000BalonesMulticolor, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.C5000BalonesMulticolor, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CFalla100Lanzamientos, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CFalla500Lanzamientos, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CFalla1000Lanzamientos, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde500, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde1000, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde2500, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde5000, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde9000, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde15000, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde25000, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde50000, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde70000, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CConsiguePuntuacionde100000, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CDesbloquea3Jugador, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CDesbloquea7Jugadores, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CDesbloqueaTodosJugadores, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CAguanta2MinutosEnSurvival, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CAguanta4MinutosEnSurvival, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CAguanta8MinutosEnSurvival, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CPartidasJugadas100, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CPartidasJugadas200, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CJuegaPrimeraVezOctopusValbeza, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CJuegaPrimeraVezNamlocValbeza, 0);
+        m_achivementsInfo.Add((int)AchievementsCode.CJuegaPrimeraVezValbeza, 0);
 
     }
     private static void LoadConfigOptions()
@@ -573,16 +573,16 @@ public sealed class GameConfig
      * */
     public static void AddBestScore(int rankingNumber, float newScore) {
         string key = "MejorPuntuacion";
-        if (rankingNumber == 1) {
+        if (rankingNumber == Blackboard.rankingChallengeId) {
             key += "_RecordChallengePoints";
         }
-        else if (rankingNumber == 2) {
+        else if (rankingNumber == Blackboard.rankingSurvivalPointsId) {
             key += "_RecordSurvivalPoints";
         }
-        else if (rankingNumber == 3) {
+        else if (rankingNumber == Blackboard.rankingSurvivalTimeId) {
             key += "_RecordSurvivalTime";
         }
-        else if (rankingNumber == 4)
+        else if (rankingNumber == Blackboard.rankingValbezaId)
         {
             key += "RecordValbeza";
         }
@@ -643,28 +643,28 @@ public sealed class GameConfig
         foreach (KeyValuePair<int, int> pair in m_achivementsInfo)
         {
             if (pair.Value == 0 ) {
-                if ((pair.Key >= 100) && (pair.Key <= 106)) {
+                if ((pair.Key >= (int)AchievementsCode.C100Canastas) && (pair.Key <= (int)AchievementsCode.C100000Canastas)) {
                     CheckIfScoredAchievement(pair.Key, pair.Value);
                 }
-                else if ((pair.Key >= 107) && (pair.Key <= 112)) {
+                else if ((pair.Key >= (int)AchievementsCode.C100Estelas) && (pair.Key <= (int)AchievementsCode.C10000Estelas)) {
                     CheckIfTrailsAchievement(pair.Key, pair.Value);
                 }
-                else if ((pair.Key >= 113) && (pair.Key <= 118)) {
+                else if ((pair.Key >= (int)AchievementsCode.C25BalonesMulticolor) && (pair.Key <= (int)AchievementsCode.C5000BalonesMulticolor)) {
                     CheckIfScoredMulticolorAchievement(pair.Key, pair.Value);
                 }
-                else if ((pair.Key >= 119) && (pair.Key <= 121)) {
+                else if ((pair.Key >= (int)AchievementsCode.CFalla100Lanzamientos) && (pair.Key <= (int)AchievementsCode.CFalla1000Lanzamientos)) {
                     CheckIfFailedAchievement(pair.Key, pair.Value);
                 }
-                else if ((pair.Key >= 122) && (pair.Key <= 131)) {
+                else if ((pair.Key >= (int)AchievementsCode.CConsiguePuntuacionde500) && (pair.Key <= (int)AchievementsCode.CConsiguePuntuacionde100000)) {
                     CheckIfFinalScoreAchievement(pair.Key, pair.Value);
                 }
-                else if ((pair.Key >= 132) && (pair.Key <= 134)) {
+                else if ((pair.Key >= (int)AchievementsCode.CDesbloquea3Jugador) && (pair.Key <= (int)AchievementsCode.CDesbloqueaTodosJugadores)) {
                     CheckIfUnlockPlayer(pair.Key, pair.Value);
                 }
-                else if ((pair.Key >= 135) && (pair.Key <= 137)) {
+                else if ((pair.Key >= (int)AchievementsCode.CAguanta2MinutosEnSurvival) && (pair.Key <= (int)AchievementsCode.CAguanta8MinutosEnSurvival)) {
                     CheckIfHoldMinutes(pair.Key, pair.Value);
                 }
-                else if ((pair.Key >= 139) && (pair.Key <= 140)) {
+                else if ((pair.Key >= (int)AchievementsCode.CPartidasJugadas100) && (pair.Key <= (int)AchievementsCode.CPartidasJugadas200)) {
                     CheckIfGamesPlayedAchievement(pair.Key, pair.Value);
                 }
 
@@ -686,43 +686,43 @@ public sealed class GameConfig
         bool unlocked = false;
         switch (key) {
             // 100 canastas
-            case 100:
+            case (int)AchievementsCode.C100Canastas:
                 if (scored >= 100) {
                     unlocked = true;
                 }
                 break;
             // 1000 canastas
-            case 101:
+            case (int)AchievementsCode.C1000Canastas:
                 if (scored >= 1000) {
                     unlocked = true;
                 }
                 break;
             // 5000 canastas
-            case 102:
+            case (int)AchievementsCode.C5000Canastas:
                 if (scored >= 5000) {
                     unlocked = true;
                 }
                 break;
             // 10000 canastas
-            case 103:
+            case (int)AchievementsCode.C10000Canastas:
                 if (scored > 10000) {
                     unlocked = true;
                 }
                 break;
             // 25000 canastas
-            case 104:
+            case (int)AchievementsCode.C25000Canastas:
                 if (scored >= 25000) {
                     unlocked = true;
                 }
                 break;
             // 50000 canastas
-            case 105:
+            case (int)AchievementsCode.C50000Canastas:
                 if (scored >= 50000) {
                     unlocked = true;
                 }
                 break;
             // 100000 canastas
-            case 106:
+            case (int)AchievementsCode.C100000Canastas:
                 if (scored >= 100000) {
                     unlocked = true;
                 }
@@ -741,37 +741,37 @@ public sealed class GameConfig
         bool unlocked = false;
         switch (key) {
             // 100 estelas
-            case 107:
+            case (int)AchievementsCode.C100Estelas:
                 if (scored >= 100) {
                     unlocked = true;
                 }
                 break;
             // 500 estelas
-            case 108:
+            case (int)AchievementsCode.C500Estelas:
                 if (scored >= 500) {
                     unlocked = true;
                 }
                 break;
             // 1000 estelas
-            case 109:
+            case (int)AchievementsCode.C1000Estelas:
                 if (scored >= 1000) {
                     unlocked = true;
                 }
                 break;
             // 2400 estelas
-            case 110:
+            case (int)AchievementsCode.C2400Estelas:
                 if (scored >= 2400) {
                     unlocked = true;
                 }
                 break;
             // 5000 estelas
-            case 111:
+            case (int)AchievementsCode.C5000Estelas:
                 if (scored >= 5000) {
                     unlocked = true;
                 }
                 break;
             // 10000 estelas
-            case 112:
+            case (int)AchievementsCode.C10000Estelas:
                 if (scored >= 10000) {
                     unlocked = true;
                 }
@@ -791,37 +791,37 @@ public sealed class GameConfig
         bool unlocked = false;
         switch (key) {
             // 25 balones mulitcolor
-            case 113:
+            case (int)AchievementsCode.C25BalonesMulticolor:
                 if (scored >= 25) {
                     unlocked = true;
                 }
                 break;
             // 100 balones multicolor
-            case 114:
+            case (int)AchievementsCode.C100BalonesMulticolor:
                 if (scored >= 100) {
                     unlocked = true;
                 }
                 break;
             // 500 balones multicolor
-            case 115:
+            case (int)AchievementsCode.C500BalonesMulticolor:
                 if (scored >= 500) {
                     unlocked = true;
                 }
                 break;
             // 1000 balones multicolor
-            case 116:
+            case (int)AchievementsCode.C1000BalonesMulticolor:
                 if (scored >= 1000) {
                     unlocked = true;
                 }
                 break;
             // 3000 balones multicolor
-            case 117:
+            case (int)AchievementsCode.C3000BalonesMulticolor:
                 if (scored >= 3000) {
                     unlocked = true;
                 }
                 break;
             // 5000 balones multicolor
-            case 118:
+            case (int)AchievementsCode.C5000BalonesMulticolor:
                 if (scored >= 5000) {
                     unlocked = true;
                 }
@@ -841,19 +841,19 @@ public sealed class GameConfig
         bool unlocked = false;
         switch (key) {
             // Falla 100 lanzamientos
-            case 119:
+            case (int)AchievementsCode.CFalla100Lanzamientos:
                 if (failed >= 100) {
                     unlocked = true;
                 }
                 break;
             // Falla 500 lanzamientos
-            case 120:
+            case (int)AchievementsCode.CFalla500Lanzamientos:
                 if (failed >= 500) {
                     unlocked = true;
                 }
                 break;
             // Falla 1000 lanzamientos
-            case 121:
+            case (int)AchievementsCode.CFalla1000Lanzamientos:
                 if (failed >= 1000) {
                     unlocked = true;
                 }
@@ -885,61 +885,61 @@ public sealed class GameConfig
         bool unlocked = false;
         switch (key) {
             // Consigue la puntuación de 500
-            case 122:
+            case (int)AchievementsCode.CConsiguePuntuacionde500:
                 if (maxScore >= 500) {
                     unlocked = true;
                 }
                 break;
             // Consigue la puntuación de 1000
-            case 123:
+            case (int)AchievementsCode.CConsiguePuntuacionde1000:
                 if (maxScore >= 1000) {
                     unlocked = true;
                 }
                 break;
             // Consigue la puntuación de 2500
-            case 124:
+            case (int)AchievementsCode.CConsiguePuntuacionde2500:
                 if (maxScore >= 2500) {
                     unlocked = true;
                 }
                 break;
             // Consigue la puntuación de 5000
-            case 125:
+            case (int)AchievementsCode.CConsiguePuntuacionde5000:
                 if (maxScore >= 5000) {
                     unlocked = true;
                 }
                 break;
             // Consigue la puntuación de 9000
-            case 126:
+            case (int)AchievementsCode.CConsiguePuntuacionde9000:
                 if (maxScore >= 9000) {
                     unlocked = true;
                 }
                 break;
             // Consigue la puntuación de 15000
-            case 127:
+            case (int)AchievementsCode.CConsiguePuntuacionde15000:
                 if (maxScore >= 15000) {
                     unlocked = true;
                 }
                 break;
             // Consigue la puntuación de 25000
-            case 128:
+            case (int)AchievementsCode.CConsiguePuntuacionde25000:
                 if (maxScore >= 25000) {
                     unlocked = true;
                 }
                 break;
             // Consigue la puntuación de 50000
-            case 129:
+            case (int)AchievementsCode.CConsiguePuntuacionde50000:
                 if (maxScore >= 50000) {
                     unlocked = true;
                 }
                 break;
             // Consigue la puntuación de 70000
-            case 130:
+            case (int)AchievementsCode.CConsiguePuntuacionde70000:
                 if (maxScore >= 70000) {
                     unlocked = true;
                 }
                 break;
             // Consigue la puntuación de 100000
-            case 131:
+            case (int)AchievementsCode.CConsiguePuntuacionde100000:
                 if (maxScore >= 100000) {
                     unlocked = true;
                 }
@@ -959,21 +959,21 @@ public sealed class GameConfig
             return;
         }
         if (playerName == "Namloc") {
-            if (m_achivementsInfo[141] == 0) {
-                UnlockAchievement(141);
+            if (m_achivementsInfo[(int)AchievementsCode.CJuegaPrimeraVezNamlocValbeza] == 0) {
+                UnlockAchievement((int)AchievementsCode.CJuegaPrimeraVezNamlocValbeza);
                 SaveAchievements();
             }
         }
         else if (playerName == "Octopus") {
-            if (m_achivementsInfo[142] == 0) {
-                UnlockAchievement(142);
+            if (m_achivementsInfo[(int)AchievementsCode.CJuegaPrimeraVezOctopusValbeza] == 0) {
+                UnlockAchievement((int)AchievementsCode.CJuegaPrimeraVezOctopusValbeza);
                 SaveAchievements();
             }
         }
     }
 
     public static void CheckIfFirstLoginValbeza() {
-        UnlockAchievement(143);
+        UnlockAchievement((int)AchievementsCode.CJuegaPrimeraVezValbeza);
         SaveAchievements();
     }
 
@@ -1034,17 +1034,17 @@ public sealed class GameConfig
         }
         switch (key) {
             
-            case 132:
+            case (int)AchievementsCode.CDesbloquea3Jugador:
                 if (totalUnlocked >= 3) {
                     unlocked = true;
                 }
                 break;
-            case 133:
+            case (int)AchievementsCode.CDesbloquea7Jugadores:
                 if (totalUnlocked >= 7) {
                     unlocked = true;
                 }
                 break;
-            case 134:
+            case (int)AchievementsCode.CDesbloqueaTodosJugadores:
                 if (totalUnlocked == totalPlayers) {
                     unlocked = true;
                 }
@@ -1063,13 +1063,13 @@ public sealed class GameConfig
         bool unlocked = false;
         switch (key) {
             // Juega 100 partidas
-            case 139:
+            case (int)AchievementsCode.CPartidasJugadas100:
                 if (gamesPlayed >= 100) {
                     unlocked = true;
                 }
                 break;
             // Juega 200 partidas
-            case 140:
+            case (int)AchievementsCode.CPartidasJugadas200:
                 if (gamesPlayed >= 200) {
                     unlocked = true;
                 }
@@ -1092,19 +1092,19 @@ public sealed class GameConfig
 
         switch (key) {
             // Mantente 2 minutos en survival
-            case 135:
+            case (int)AchievementsCode.CAguanta2MinutosEnSurvival:
                 if (minutesSurvivaling >= 120) {
                     unlocked = true;
                 }
                 break;
             // Mantente 4 minutos en survival
-            case 136:
+            case (int)AchievementsCode.CAguanta4MinutosEnSurvival:
                 if (minutesSurvivaling >= 240) {
                     unlocked = true;
                 }
                 break;
             // Mantente 8 minutos en survival
-            case 137:
+            case (int)AchievementsCode.CAguanta8MinutosEnSurvival:
                 if (minutesSurvivaling >= 480) {
                     unlocked = true;
                 }
