@@ -11,7 +11,7 @@ public class ScoreManager : ScriptableObject
 	private const float m_shootsInARowReward = 30f;
 	private int m_shootsInRack;
 	private int m_consecutiveScoredShoots;
-	private int m_maxconsecutiveTrailShoots;
+	private int m_maxConsecutiveScoredShoots;
 	private int m_consecutiveTrailInOneRackShoots;
 	private int m_tricolorBallsScored;
 	private int m_racksCompleted;
@@ -61,7 +61,7 @@ public class ScoreManager : ScriptableObject
 		m_shootsInARow = 0;
 		m_shootsInRack = 0;
 		m_consecutiveScoredShoots = 0;
-		m_maxconsecutiveTrailShoots = 0;
+		m_maxConsecutiveScoredShoots = 0;
 		m_consecutiveTrailInOneRackShoots = 0;
 		m_tricolorBallsScored = 0;
 		m_racksCompleted = 0;
@@ -404,8 +404,8 @@ public class ScoreManager : ScriptableObject
 	public void AddConsecutiveScoredShoot ()
 	{
 		m_consecutiveScoredShoots ++;
-		if (m_maxconsecutiveTrailShoots < m_consecutiveScoredShoots) {
-			m_maxconsecutiveTrailShoots = m_consecutiveScoredShoots;
+		if (m_maxConsecutiveScoredShoots < m_consecutiveScoredShoots) {
+			m_maxConsecutiveScoredShoots = m_consecutiveScoredShoots;
 			m_game.SetMaxConsecutiveScored(m_consecutiveScoredShoots);
 		}
 	}

@@ -45,7 +45,7 @@ public static class BIInterface
     {
         SetEventValues();
         m_BIManagerObject = new GameObject();
-        m_BIManagerObject.name = "BIMAnager";
+        m_BIManagerObject.name = "BIManager";
         m_BIManager = m_BIManagerObject.AddComponent<BIManager>();
         m_BIManager.Init();
     }
