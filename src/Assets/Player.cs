@@ -16,7 +16,7 @@ public class Player : MonoBehaviour {
 public void Init (Game game, string playerName) {
 
         m_playerName = playerName;		
-        if(m_playerName == "Scope" || m_playerName == "Professor" || m_playerName == "Machinegun" || m_playerName == "Professor" || m_playerName == "Speedy Parker" ||
+        if(m_playerName == "Scope" || m_playerName == "Professor" || m_playerName == "Machinegun" || m_playerName == "Speedy Parker" ||
 			m_playerName == "The Man" || m_playerName == "Quartermaster" || m_playerName == "Engineer" || m_playerName == "Octopus"){
 			m_isTall = true;
 		}else{

@@ -11,10 +11,6 @@ public class PowerBar : MonoBehaviour {
 
     public void Init(HUD hud) {
 
-        System.Func<string> f = () => {
-            return "BAR: " + m_power.ToString();
-        };
-
         m_HUD = hud;
 
         PlayersInfo.CharacterData characterData;
@@ -128,10 +124,10 @@ public class PowerBar : MonoBehaviour {
     public void LockBar() {
         m_locked = true;
 
-        float topSup = ((m_textureTopeSuperior.transform.parent).transform.position.y * Screen.height) + m_textureTopeSuperior.pixelInset.y + m_textureTopeSuperior.pixelInset.height;
-        float downInf = ((m_textureTopeInferior.transform.parent).transform.position.y * Screen.height) + m_textureTopeInferior.pixelInset.y;
-        float middle = ((m_texturePerfectLine.transform.parent).transform.position.y * Screen.height) + m_texturePerfectLine.pixelInset.y + m_texturePerfectLine.pixelInset.height;
-        float barra = ((m_textureBarra.transform.parent).transform.position.y * Screen.height) + m_textureBarra.pixelInset.y + m_textureBarra.pixelInset.height;
+        float topSup = (m_textureTopeSuperior.transform.parent.position.y * Screen.height) + m_textureTopeSuperior.pixelInset.y + m_textureTopeSuperior.pixelInset.height;
+        float downInf = (m_textureTopeInferior.transform.parent.position.y * Screen.height) + m_textureTopeInferior.pixelInset.y;
+        float middle = (m_texturePerfectLine.transform.parent.position.y * Screen.height) + m_texturePerfectLine.pixelInset.y + m_texturePerfectLine.pixelInset.height;
+        float barra = (m_textureBarra.transform.parent.position.y * Screen.height) + m_textureBarra.pixelInset.y + m_textureBarra.pixelInset.height;
 
         if (barra > topSup) {
             m_powerResult = PowerResult.Up;

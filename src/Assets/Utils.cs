@@ -41,7 +41,7 @@ public static class Utils
 
         // Calculamos los segundos
 		string[] _arraytime = time.ToString (System.Globalization.CultureInfo.InvariantCulture).Split ('.');
-		_seconds = _arraytime[0].ToString ();
+		_seconds = _arraytime[0];
 		
 		if (_seconds == "0")
 			_seconds = "00";
@@ -52,7 +52,7 @@ public static class Utils
 		if(_arraytime.Length > 1)
 		{
 			// Calculamos la parte decimal de los segundos
-			_decisecs = _arraytime[1].ToString ().Substring(0,1);
+			_decisecs = _arraytime[1].Substring(0,1);
 		}
 		else
 		{
@@ -79,7 +79,7 @@ public static class Utils
         // Calculamos los segundos
 		string _seconds;
 		string[] _arraytime = time.ToString (System.Globalization.CultureInfo.InvariantCulture).Split ('.');
-		_seconds = _arraytime[0].ToString ();
+		_seconds = _arraytime[0];
 		
         int _hours = 0;
 
@@ -119,9 +119,6 @@ public static class Utils
         float ratioX = vecResult.x / bounds.width;
         vecResult.y = bounds.height * ratioX;
 
-        float realHeight = bounds.height / Blackboard.BaseScreenRes.y * Screen.height;
-        float ratioY = vecResult.y / realHeight;
-        
         return vecResult;
     }
 
@@ -133,9 +130,6 @@ public static class Utils
         float ratioY = vecResult.y / bounds.height;
         vecResult.x = bounds.width * ratioY;
 
-        float realWidth = bounds.width / Blackboard.BaseScreenRes.x * Screen.width;
-        float ratioX = vecResult.x / realWidth;
-        
         return vecResult;
     }
 
@@ -229,19 +223,12 @@ public static class Utils
         Blackboard.m_apexNewBold = (Font)Resources.Load("UI/Fonts/ApexNewBold");
         Blackboard.m_tonduInGame= (Font)Resources.Load("UI/Fonts/TonduIngame");
 
-        int smallFontSize = GetFontSize(smallFont, Blackboard.m_apexNewMedium, testTxt);
-        int medFontSize = GetFontSize(medFont, Blackboard.m_apexNewMedium, testTxt);
-        int bigFontSize = GetFontSize(bigFont, Blackboard.m_apexNewBold, testTxt);
-        int ingameFontSize = GetFontSize(ingameFont, Blackboard.m_tonduInGame, testTxt);
-        int hugeFontSize = GetFontSize(hugeFont, Blackboard.m_apexNewBold, testTxt);
-        int hugeFontSize2 = GetFontSize(hugeFont2, Blackboard.m_apexNewBold, testTxt);
-
-        Blackboard.smallFontSize = smallFontSize;
-        Blackboard.medFontSize = medFontSize;
-        Blackboard.bigFontSize = bigFontSize;
-        Blackboard.ingameFontSize = ingameFontSize;
-        Blackboard.hugeFontSize = hugeFontSize;
-        Blackboard.hugeFontSize2 = hugeFontSize2;
+        Blackboard.smallFontSize = GetFontSize(smallFont, Blackboard.m_apexNewMedium, testTxt);
+        Blackboard.medFontSize = GetFontSize(medFont, Blackboard.m_apexNewMedium, testTxt);
+        Blackboard.bigFontSize = GetFontSize(bigFont, Blackboard.m_apexNewBold, testTxt);
+        Blackboard.ingameFontSize = GetFontSize(ingameFont, Blackboard.m_tonduInGame, testTxt);
+        Blackboard.hugeFontSize = GetFontSize(hugeFont, Blackboard.m_apexNewBold, testTxt);
+        Blackboard.hugeFontSize2 = GetFontSize(hugeFont2, Blackboard.m_apexNewBold, testTxt);
     }
 
     private static int GetFontSize(Vector2 maxSize, Font font, string testText)

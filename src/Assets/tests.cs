@@ -12,8 +12,7 @@ public class tests : MonoBehaviour {
     {
         if (Input.touchCount > 0)
         {
-            Vector2 pos = new Vector2();
-            pos = Input.touches[0].position;
+            Vector2 pos = Input.touches[0].position;
         }
 	}
 }

@@ -107,7 +107,7 @@ public class SoundManager
     /// </summary>
     public static void Init()
     {
-        GameObject go = GameObject.Find("Root/AudioSources").gameObject;
+        GameObject go = GameObject.Find("Root/AudioSources");
         int numChildren = go.transform.GetChildCount();
 
         m_audioSources = new AudioSource[numChildren];
@@ -341,7 +341,7 @@ public class SoundManager
 			m_audioSourceAmbient.Stop();
 		}
 
-        m_audioSourceDelayed.audio.Stop();
+        m_audioSourceDelayed.Stop();
     }
     
     public static void PlayRackBonusEffect()

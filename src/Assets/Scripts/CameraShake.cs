@@ -12,7 +12,7 @@ public class CameraShake : MonoBehaviour
 	private bool m_alive = false;
 	public void Init(float time,float intensity)
 	{
-		m_mainCamera = GameObject.Find("Main Camera").gameObject;
+		m_mainCamera = GameObject.Find("Main Camera");
 		m_initCameraPos = m_mainCamera.transform.localPosition;
 		m_lastCamPos = m_mainCamera.transform.position;
 		m_curTime = time;

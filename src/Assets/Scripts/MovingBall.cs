@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public static class MovingBall
@@ -57,8 +56,7 @@ public static class MovingBall
         m_glow.transform.localPosition = Vector3.zero;
         m_glow.active = true;
         m_game.GetPowerBar().UnlockBar();
-        Vector2 currentPosition = Court.GetTouchManager().GetCurrentPosition();
-        m_initTouchPos = currentPosition;
+        m_initTouchPos = Court.GetTouchManager().GetCurrentPosition();
     }
 
     public static void StartBallPosition(Vector3 startPos)
@@ -70,9 +68,9 @@ public static class MovingBall
     public static bool Update(Vector2 newInputPosition)
     {
         m_curPos = Camera.main.ScreenToWorldPoint(new Vector3(newInputPosition.x, newInputPosition.y, Camera.main.nearClipPlane));
-        RaycastHit hitInfo = default(RaycastHit);
+        RaycastHit hitInfo;
         Vector3 direction = m_curPos - Camera.mainCamera.transform.position;
-        int layerMask = 8192;
+        int layerMask = 1 << 13;
         Physics.Raycast(Camera.mainCamera.transform.position, direction, out hitInfo, 5f, layerMask);
         Debug.DrawRay(Camera.mainCamera.transform.position, direction * 5f, Color.magenta, 0.5f);
         InputInterface.GestureType gestureType = Court.GetTouchManager().GetGestureType();
@@ -97,9 +95,9 @@ public static class MovingBall
 
     public static void CreateTouchPointInScreen()
     {
-        GameObject gameObject = (GameObject)Object.Instantiate(Resources.Load("Prefabs/point"));
+        GameObject point = (GameObject)Object.Instantiate(Resources.Load("Prefabs/point"));
         Vector2 currentPosition = Court.GetTouchManager().GetCurrentPosition();
-        gameObject.transform.GetComponent<GUITexture>().pixelInset = new Rect(currentPosition.x - 22.5f, currentPosition.y - 22.5f, 45f, 45f);
+        point.transform.GetComponent<GUITexture>().pixelInset = new Rect(currentPosition.x - 22.5f, currentPosition.y - 22.5f, 45f, 45f);
     }
 
     public static bool GetAverageAcceleration()

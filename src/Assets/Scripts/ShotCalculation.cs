@@ -95,18 +95,11 @@ public static class ShotCalculation
 
 	public static Blackboard.ShootType GetVectorShotCalculation(Vector3 ballPos, Vector3 prevBallPos, Vector3 hoopPos, PlayersInfo.CharacterData playerData, PowerBar.PowerResult powerResult)
 	{
-		Vector2 pos2 = new Vector2(ballPos.x, ballPos.z);
-		Vector2 prevPos2 = new Vector2(prevBallPos.x, prevBallPos.z);
-		Vector2 hoop2 = new Vector2(hoopPos.x, hoopPos.z);
-
 		Vector3 hoopForward = hoopPos - Camera.mainCamera.transform.position;
 
 		RaycastHit hitInfo;
 		int layerMask = 1 << 13;
 		Physics.Raycast(Camera.mainCamera.transform.position, hoopForward, out hitInfo, 10, layerMask);
-
-		Vector3 prev2DraycastPos = prevBallPos - hitInfo.point;
-		Vector3 last2DraycastPos = ballPos - hitInfo.point;
 
 		Vector3 hoopPosForward = new Vector3(hoopPos.x, hoopPos.y + 5.5f, hoopPos.z);
 

@@ -18,7 +18,7 @@ public class BIManager : MonoBehaviour
         public EventState state;
     };
 
-    private const string m_BIStoreDataPrefix = ("BIEvent#");
+    private const string m_BIStoreDataPrefix = "BIEvent#";
 
     private Dictionary<String, BIEvent> m_BIEvents = new Dictionary<string, BIEvent>();
     private bool[] m_freeBIEventsIndex;
@@ -159,7 +159,7 @@ public class BIManager : MonoBehaviour
             elapsedTime += Time.deltaTime;
 
             //Si el tiempo de espera supera el tiempo de timeout salimos del bucle
-            if (elapsedTime >= (6.0f))
+            if (elapsedTime >= 6.0f)
                 break;
             yield return null;
         }
@@ -216,7 +216,7 @@ public class BIManager : MonoBehaviour
     public String GetDateFromEventUrl(string url)
     {
         String[] splitDate = url.Split('/');
-        Int32 type = System.Convert.ToInt32(splitDate[5].ToString().Substring(4, 2));
+        Int32 type = System.Convert.ToInt32(splitDate[5].Substring(4, 2));
         BIInterface.EventType eventType = (BIInterface.EventType)type;
         string eventId = string.Empty;
         switch (eventType)

@@ -116,7 +116,7 @@ public static class Court {
 	}
 
 	private static Vector3 GetHUDElementPosDirection(Vector2 pos) {
-		pos.y = 960f - pos.y;
+		pos.y = Blackboard.BaseScreenRes.y - pos.y;
 		pos.x = (pos.x / Blackboard.BaseScreenRes.x) * Screen.width;
 		pos.y = (pos.y / Blackboard.BaseScreenRes.y) * Screen.height;
 		Vector3 target = Camera.mainCamera.ScreenToWorldPoint(new Vector3(pos.x, pos.y, Camera.mainCamera.nearClipPlane));
@@ -439,9 +439,7 @@ public static class Court {
 	}
 
 	public static int GetPlayerCoins() {
-		int coins = EncryptedPlayerPrefs.GetInt("Coins", 0);
-
-		return coins;
+		return EncryptedPlayerPrefs.GetInt("Coins", 0);
 	}
 
 	public static void AddPlayerCoins(int coins) {

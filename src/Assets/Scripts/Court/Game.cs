@@ -125,7 +125,7 @@ public class Game : MonoBehaviour
 
 	public LightManager m_lightManager;
 
-	private Texture2D m_normalBalltexture;
+	private Texture2D m_normalBallTexture;
 	private Texture2D m_tricolorBallTexture;
 	
 	public void Start()
@@ -137,7 +137,7 @@ public class Game : MonoBehaviour
 	{
 		TextureLibrary.FreeTextures();
 
-		m_normalBalltexture = (Texture2D)Resources.Load("Assets/bundles/Props/Balones/Textures/BalonNormal");
+		m_normalBallTexture = (Texture2D)Resources.Load("Assets/bundles/Props/Balones/Textures/BalonNormal");
 		m_tricolorBallTexture = (Texture2D)Resources.Load("Assets/bundles/Props/Balones/Textures/Balon2");
 
 		m_lightManager = new LightManager();
@@ -151,11 +151,11 @@ public class Game : MonoBehaviour
 		m_mainCamera = GameObject.Find("Main Camera").GetComponent<Camera>();
 
 		m_pauseTouchBounds = new Rect();
-		m_pauseTouchBounds.x = (float)0.8 * (Screen.width);
-		m_pauseTouchBounds.y = (float)1.0 * (Screen.height);
+		m_pauseTouchBounds.x = 0.8f * Screen.width;
+		m_pauseTouchBounds.y = Screen.height;
 		
-		m_pauseTouchBounds.width =  (float)0.2 * (Screen.width);
-		m_pauseTouchBounds.height =  (float)0.2 * (Screen.height);
+		m_pauseTouchBounds.width =  0.2f * Screen.width;
+		m_pauseTouchBounds.height =  0.2f * Screen.height;
 
 		if (mode == GameMode.Valbeza)
 		{
@@ -230,14 +230,7 @@ public class Game : MonoBehaviour
 		m_ballHighDetail = Court.GetBallHighDetail();
 		MovingBall.AddBallReference(m_ballHighDetail,Court.GetGlowEffect(),this);
 
-		if (m_gameMode == GameMode.Survival)
-		{
-			m_scoreManager = (ScoreManager)ScriptableObject.CreateInstance("ScoreManager");
-		}
-		else
-		{
-			m_scoreManager = (ScoreManager)ScriptableObject.CreateInstance("ScoreManager");
-		}
+		m_scoreManager = (ScoreManager)ScriptableObject.CreateInstance("ScoreManager");
 		m_scoreManager.Init(this, m_gameMode, m_playerData.scoreBonus, m_playerData.scoreTrailBonus);
 	
 		m_timeInfo = Court.GetClock();
@@ -475,12 +468,12 @@ public class Game : MonoBehaviour
 		{
 			if (m_ballHighDetail.transform.FindChild("trail"))
 			{
-				Destroy((m_ballHighDetail.transform.FindChild("trail").gameObject));
+				Destroy(m_ballHighDetail.transform.FindChild("trail").gameObject);
 			}
 
 			if (m_ballHighDetail.transform.FindChild("FireTrail"))
 			{
-				Destroy((m_ballHighDetail.transform.FindChild("FireTrail").gameObject));
+				Destroy(m_ballHighDetail.transform.FindChild("FireTrail").gameObject);
 			}
 		}
 
@@ -630,13 +623,13 @@ public class Game : MonoBehaviour
 			}
 		}
 
-		ang = ang * ((float)Blackboard.Ratio/2.2f)/10f;
+		ang = ang * (Blackboard.Ratio/2.2f)/10f;
 		m_ballHighDetail.transform.Translate(new Vector3(ang,0,0));
 		m_ballHighDetail.rigidbody.isKinematic = true;
 
 		if (m_ballNumber % 5 == 0)
 		{
-			m_ballHighDetail.renderer.material.mainTexture = m_normalBalltexture;
+			m_ballHighDetail.renderer.material.mainTexture = m_normalBallTexture;
 		}
 		else if (m_ballNumber % 5 == 4)
 		{
@@ -1006,7 +999,7 @@ public class Game : MonoBehaviour
 			}
 		}
 		
-		bool trail = IsBallTricolor();
+		bool isTricolor = IsBallTricolor();
 	
 		if (m_ballNumber %5== 0 || m_curGameTime < 0)
 		{		
@@ -1023,18 +1016,18 @@ public class Game : MonoBehaviour
 		if (result == Blackboard.ShootType.Ko)
 		{	
 			DoShotKO();	
-			m_nextBallToShoot.GetComponent<Ball>().Shot(this,(byte)ShotCalculation.ShootType.Ko,trail,m_ballNumber-1, m_HUDObject, m_trailColor);
+			m_nextBallToShoot.GetComponent<Ball>().Shot(this,(byte)ShotCalculation.ShootType.Ko,isTricolor,m_ballNumber-1, m_HUDObject, m_trailColor);
 
 		}
 		else if (result == Blackboard.ShootType.Perfect)
 		{	
-			m_nextBallToShoot.GetComponent<Ball>().Shot(this,(byte)ShotCalculation.ShootType.Perfect,trail,m_ballNumber-1, m_HUDObject, m_trailColor);
-			DoShotOK(true,trail);
+			m_nextBallToShoot.GetComponent<Ball>().Shot(this,(byte)ShotCalculation.ShootType.Perfect,isTricolor,m_ballNumber-1, m_HUDObject, m_trailColor);
+			DoShotOK(true,isTricolor);
 		}
 		else
 		{	
-			m_nextBallToShoot.GetComponent<Ball>().Shot(this,(byte)ShotCalculation.ShootType.Normal,trail,m_ballNumber-1, m_HUDObject, m_trailColor);
-			DoShotOK(false, trail);
+			m_nextBallToShoot.GetComponent<Ball>().Shot(this,(byte)ShotCalculation.ShootType.Normal,isTricolor,m_ballNumber-1, m_HUDObject, m_trailColor);
+			DoShotOK(false, isTricolor);
 		}	
 	}
 
@@ -1397,9 +1390,7 @@ public class Game : MonoBehaviour
 			return false;
 		}
 	
-		Vector3 initial = m_ballHighDetail.transform.position;
-		m_ballHighDetail.transform.position = initial;
-		MovingBall.InitMovement((Vector3)Court.GetTouchManager().GetCurrentPosition());
+		MovingBall.InitMovement(Court.GetTouchManager().GetCurrentPosition());
 		m_isBallMoving = true;
 		m_HUD.ResetPowerBarColor();
 
