@@ -31,7 +31,7 @@ public class MenuConfirmarSalir : BaseMenu
 
 	protected override void Update()
 	{
-		string _comando = this.CheckInput(ep.GetCurrentPosition(), ep.GetGestureType());
+		string _comando = this.CheckInput(m_touchManager.GetCurrentPosition(), m_touchManager.GetGestureType());
 		switch (_comando)
 		{
 			case "none":

@@ -82,7 +82,7 @@ public class MenuOpciones_OLD : BaseMenu
 
     protected override void Update() 
 	{
-        string action = CheckInput(ep.GetCurrentPosition(), ep.GetGestureType());
+        string action = CheckInput(m_touchManager.GetCurrentPosition(), m_touchManager.GetGestureType());
 
         if(action != "none")
             Debug.Log("OPTIONS ACTION: |" + action + "|");

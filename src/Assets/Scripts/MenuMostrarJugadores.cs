@@ -25,7 +25,7 @@ public class MenuMostrarJugadores : BaseMenu {
     }
 
     m_carousel = new GameObject();
-    m_carousel.AddComponent<CarouselMenu>().InitNoSliderBackground(gameObject, ep, "PlayerCarousel");
+    m_carousel.AddComponent<CarouselMenu>().InitNoSliderBackground(gameObject, m_touchManager, "PlayerCarousel");
     m_carouselScript = m_carousel.GetComponent<CarouselMenu>();
 
     for (int i = 0; i < PlayersInfo.GetPlayerNumber(); ++i)

@@ -25,8 +25,8 @@ public class RootControl : MonoBehaviour
 	
 	private void Update()
 	{
-		Vector3 pp = Camera.main.ScreenToViewportPoint(InputInterface.instance.GetCurrentPosition());
-		mousePosition = new Vector2(pp.x,pp.y);
+		Vector3 viewportPoint = Camera.main.ScreenToViewportPoint(InputInterface.instance.GetCurrentPosition());
+		mousePosition = new Vector2(viewportPoint.x,viewportPoint.y);
 	}
 	
 	private void LateUpdate()

@@ -17,7 +17,7 @@ public class MenuAyuda : BaseMenu
 		AddTextParagraph(new Rect(131,70,377,43), LocalizationManager.GetTextById(9),"Title",TextAlignment.Center,true);    
 		
 		m_carousel = new GameObject();
-		m_carousel.AddComponent<CarouselMenu>().InitNoSliderBackground(this.gameObject,ep,"HelpCarousel");
+		m_carousel.AddComponent<CarouselMenu>().InitNoSliderBackground(this.gameObject,m_touchManager,"HelpCarousel");
 		
 		m_carouselScript = m_carousel.GetComponent<CarouselMenu>();
 		

@@ -43,7 +43,7 @@ public class MenuIdiomas : BaseMenu
 
     protected override void Update()
     {
-        String _comando = this.CheckInput(ep.GetCurrentPosition(), ep.GetGestureType());
+        String _comando = this.CheckInput(m_touchManager.GetCurrentPosition(), m_touchManager.GetGestureType());
         switch (_comando)
         {
             case "none":

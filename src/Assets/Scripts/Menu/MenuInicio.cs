@@ -73,7 +73,7 @@ public class MenuInicio : BaseMenu
 	// Mono
 	void Update()
 	{
-        String _comando = this.CheckInput(ep.GetCurrentPosition(), ep.GetGestureType());
+        String _comando = this.CheckInput(m_touchManager.GetCurrentPosition(), m_touchManager.GetGestureType());
 
         UpdateNotifications();
         if (_comando == "none")

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class MenuSonidoNew : BaseScreen
@@ -21,8 +20,8 @@ public class MenuSonidoNew : BaseScreen
                 RootControl.changeScreen("MenuOpcionesInGameNew");
             }
         });
-        GameObject gameObject = addElement("Musica", "UI/Textures/Botones/Btn_peqX", new Vector3(0.5f, 0.41f, - 8f), Anchor.center);
-        gameObject.AddComponent<ButtonControl>().OnEvent = new EventDelegate((object _param) =>
+        GameObject button = addElement("Musica", "UI/Textures/Botones/Btn_peqX", new Vector3(0.5f, 0.41f, - 8f), Anchor.center);
+        button.AddComponent<ButtonControl>().OnEvent = new EventDelegate((object _param) =>
         {
             TwoStatesControl icon = ((ButtonControl)_param).transform.Find("IconoMusica").GetComponent<TwoStatesControl>();
             icon.setState(!icon.getState());
@@ -38,18 +37,18 @@ public class MenuSonidoNew : BaseScreen
                 SoundManager.StopMelody();
             }
         });
-        addElement("IconoMusica", "UI/Textures/Varios/audioOFF", new Vector3(0.29f, - 0.04f, - 1f), Anchor.center, gameObject.transform).AddComponent<TwoStatesControl>().setStateTwo("UI/Textures/Varios/audioON").setState(SoundManager.GetSoundState());
-        addText("TextMusica", LocalizationManager.GetTextById(11), new Rect(- 0.1f, 0.06f, 0.406f, 0.0468f), TextAlignment.Center, false, Blackboard.colorBlueButtonMenu, TextElement.FontSize.Big, gameObject.transform);
-        gameObject = addElement("FX", "UI/Textures/Botones/Btn_peqX", new Vector3(0.5f, 0.25f, - 8f), Anchor.center);
-        gameObject.AddComponent<ButtonControl>().OnEvent = new EventDelegate((object _param) =>
+        addElement("IconoMusica", "UI/Textures/Varios/audioOFF", new Vector3(0.29f, - 0.04f, - 1f), Anchor.center, button.transform).AddComponent<TwoStatesControl>().setStateTwo("UI/Textures/Varios/audioON").setState(SoundManager.GetSoundState());
+        addText("TextMusica", LocalizationManager.GetTextById(11), new Rect(- 0.1f, 0.06f, 0.406f, 0.0468f), TextAlignment.Center, false, Blackboard.colorBlueButtonMenu, TextElement.FontSize.Big, button.transform);
+        button = addElement("FX", "UI/Textures/Botones/Btn_peqX", new Vector3(0.5f, 0.25f, - 8f), Anchor.center);
+        button.AddComponent<ButtonControl>().OnEvent = new EventDelegate((object _param) =>
         {
             TwoStatesControl icon = ((ButtonControl)_param).transform.Find("IconoFX").GetComponent<TwoStatesControl>();
             icon.setState(!icon.getState());
             SoundManager.SetFX(icon.getState());
             AnalyticServicesManager.Instance.GameEvent("MenuSonido_FXToggle", SoundManager.GetFxState() ? 1f : 0f, null);
         });
-        addElement("IconoFX", "UI/Textures/Varios/audioOFF", new Vector3(0.29f, - 0.04f, - 1f), Anchor.center, gameObject.transform).AddComponent<TwoStatesControl>().setStateTwo("UI/Textures/Varios/audioON").setState(SoundManager.GetFxState());
-        addText("TextFX", LocalizationManager.GetTextById(12), new Rect(- 0.1f, 0.06f, 0.406f, 0.0468f), TextAlignment.Center, false, Blackboard.colorBlueButtonMenu, TextElement.FontSize.Big, gameObject.transform);
+        addElement("IconoFX", "UI/Textures/Varios/audioOFF", new Vector3(0.29f, - 0.04f, - 1f), Anchor.center, button.transform).AddComponent<TwoStatesControl>().setStateTwo("UI/Textures/Varios/audioON").setState(SoundManager.GetFxState());
+        addText("TextFX", LocalizationManager.GetTextById(12), new Rect(- 0.1f, 0.06f, 0.406f, 0.0468f), TextAlignment.Center, false, Blackboard.colorBlueButtonMenu, TextElement.FontSize.Big, button.transform);
         addText("Title", LocalizationManager.GetTextById(32), new Rect(0.5f, 0.935f, 0.52f, 0.0447f), TextAlignment.Center, true);
     }
 }

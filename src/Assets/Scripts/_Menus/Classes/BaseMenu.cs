@@ -10,7 +10,7 @@ public class BaseMenu : MonoBehaviour
 
     private string m_backgroundName;
     protected MenuManager m_menuManager;
-    protected InputInterface ep;
+    protected InputInterface m_touchManager;
     protected bool m_buttonUsed = false;
     protected string m_actionToUse;
     protected float m_curButtonDelayTime;
@@ -37,7 +37,7 @@ public class BaseMenu : MonoBehaviour
     {
         this.m_backgroundName = backgroundName;
         this.m_menuManager = menuManager;
-        this.ep = touchManager;
+        this.m_touchManager = touchManager;
 
         m_background = new GameObject("Background");
         m_background.name = "background";
@@ -223,7 +223,7 @@ public class BaseMenu : MonoBehaviour
     public void AddTextParagraph(Rect textPosition, string textParagraph, string name, TextAlignment alignment, bool shadow, Color color, TextElement.FontSize size)
     {
         GameObject textTrans = new GameObject();
-        textTrans.AddComponent<TextElement>().Init(textParagraph, textPosition, new Vector2(640, 960), alignment, shadow, color, size);
+        textTrans.AddComponent<TextElement>().Init(textParagraph, textPosition, m_baseScreenRes, alignment, shadow, color, size);
         textTrans.name = name;
         textTrans.transform.parent = gameObject.transform;
     }
@@ -365,7 +365,7 @@ public class BaseMenu : MonoBehaviour
     protected virtual void Update()
     {
         // --- Input Actions Inside Button ---
-        string actionOutput = CheckInput(ep.GetCurrentPosition(), ep.GetGestureType());
+        string actionOutput = CheckInput(m_touchManager.GetCurrentPosition(), m_touchManager.GetGestureType());
 
         if (m_buttonUsed)
         {

@@ -31,7 +31,7 @@ public class MenuSeleccionJugador : BaseMenu
 		
 		
 		m_carousel = new GameObject();
-		m_carousel.AddComponent<CarouselMenu>().InitNoSliderBackground(gameObject, ep, "PlayerCarousel");
+		m_carousel.AddComponent<CarouselMenu>().InitNoSliderBackground(gameObject, m_touchManager, "PlayerCarousel");
 		m_carouselScript = m_carousel.GetComponent<CarouselMenu>();
 		for (int i = 0; i < PlayersInfo.GetPlayerNumber(); i++)	{
 			
@@ -50,7 +50,7 @@ public class MenuSeleccionJugador : BaseMenu
 	//*********************************************
 	protected override void Update()
 	{
-		string clickedButton = CheckInput(ep.GetCurrentPosition(), ep.GetGestureType());
+		string clickedButton = CheckInput(m_touchManager.GetCurrentPosition(), m_touchManager.GetGestureType());
 		
 		if(clickedButton == "none")
 			return;

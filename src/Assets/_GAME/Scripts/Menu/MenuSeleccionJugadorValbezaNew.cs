@@ -63,22 +63,22 @@ public class MenuSeleccionJugadorValbezaNew : BaseScreen
 			
 			addText("PlayerInfo", LocalizationManager.GetTextById( int.Parse(PlayersInfo.GetPlayerInfoValbeza(i).textCode.ToString()+"0") ), new Rect(-0.09f,0.25f,0.5f,0.0447f), TextAlignment.Left, false, Color.white, TextElement.FontSize.Small, pageContainer.transform);
 			
-			int v1 = PlayersInfo.GetPlayerInfoValbeza(i).shoot;
-			int v2 = PlayersInfo.GetPlayerInfoValbeza(i).speed;
-			int v3 = PlayersInfo.GetPlayerInfoValbeza(i).anotacion;
+			int shoot = PlayersInfo.GetPlayerInfoValbeza(i).shoot;
+			int speed = PlayersInfo.GetPlayerInfoValbeza(i).speed;
+			int anotacion = PlayersInfo.GetPlayerInfoValbeza(i).anotacion;
 			
 			addText("LabelTres", LocalizationManager.GetTextById(18), new Rect(-0.07f,0.05f,0.6f,0.0447f), TextAlignment.Left, false, Blackboard.colorBlueTimeInGame, TextElement.FontSize.Small, pageContainer.transform);
-			AddBar(v1, 0.04f,pageContainer.transform);
-			addText("ValueTres", v1.ToString(), new Rect(-0.07f,0.01f,0.7f,0.0447f), TextAlignment.Left, true, Color.white, TextElement.FontSize.Big, pageContainer.transform);
+			AddBar(shoot, 0.04f,pageContainer.transform);
+			addText("ValueTres", shoot.ToString(), new Rect(-0.07f,0.01f,0.7f,0.0447f), TextAlignment.Left, true, Color.white, TextElement.FontSize.Big, pageContainer.transform);
 			
 			
 			addText("LabelVelocity", LocalizationManager.GetTextById(19), new Rect(-0.07f,-0.04f,0.7f,0.0447f), TextAlignment.Left, false, Blackboard.colorBlueTimeInGame, TextElement.FontSize.Small, pageContainer.transform);
-			AddBar(v2, -0.05f,pageContainer.transform);
-			addText("ValueVelocity", v2.ToString(), new Rect(-0.07f,-0.08f,0.7f,0.0447f), TextAlignment.Left, true, Color.white, TextElement.FontSize.Big, pageContainer.transform);
+			AddBar(speed, -0.05f,pageContainer.transform);
+			addText("ValueVelocity", speed.ToString(), new Rect(-0.07f,-0.08f,0.7f,0.0447f), TextAlignment.Left, true, Color.white, TextElement.FontSize.Big, pageContainer.transform);
 			
 			addText("LabelScore", LocalizationManager.GetTextById(20), new Rect(-0.07f,-0.13f,0.7f,0.0447f), TextAlignment.Left, false, Blackboard.colorBlueTimeInGame, TextElement.FontSize.Small, pageContainer.transform);
-			AddBar(v3, -0.14f,pageContainer.transform);
-			addText("ValueScore", v3.ToString(), new Rect(-0.07f,-0.17f,0.7f,0.0447f), TextAlignment.Left, true, Color.white, TextElement.FontSize.Big, pageContainer.transform);
+			AddBar(anotacion, -0.14f,pageContainer.transform);
+			addText("ValueScore", anotacion.ToString(), new Rect(-0.07f,-0.17f,0.7f,0.0447f), TextAlignment.Left, true, Color.white, TextElement.FontSize.Big, pageContainer.transform);
 			
 			string playersState = dict[PlayersInfo.GetPlayerNameValbeza(i)];
 			

@@ -37,9 +37,9 @@ public class Flattened : Button
     {
         m_mainTextureObj.GetComponent<GUITexture>().pixelInset = m_mainTextureBoundsFlattened;
         m_secondTextureObj.GetComponent<GUITexture>().pixelInset = m_secondTextureBoundsFlattened;
-        if (en != null)
+        if (m_textObject != null)
         {
-            (en.GetComponent<TextElement>()).MoveText(m_textOffset * -1);
+            (m_textObject.GetComponent<TextElement>()).MoveText(m_textOffset * -1);
         }
     }
 
@@ -48,9 +48,9 @@ public class Flattened : Button
     {
         m_mainTextureObj.GetComponent<GUITexture>().pixelInset = m_mainTextureBounds;
         m_secondTextureObj.GetComponent<GUITexture>().pixelInset = new Rect(0, 0, 0, 0);
-        if (en != null)
+        if (m_textObject != null)
         {
-            (en.GetComponent<TextElement>()).MoveText(m_textOffset);
+            (m_textObject.GetComponent<TextElement>()).MoveText(m_textOffset);
         }
     }
     #endregion

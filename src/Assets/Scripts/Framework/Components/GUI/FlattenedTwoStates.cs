@@ -45,18 +45,18 @@ public class FlattenedTwoStates : Button
     {
         m_mainTextureObj.GetComponent<GUITexture>().pixelInset = m_mainTextureBounds;
         m_secondTextureObj.GetComponent<GUITexture>().pixelInset = m_secondTextureBounds;
-        if (en != null)
+        if (m_textObject != null)
         {
-            (en.GetComponent<TextElement>()).MoveText(m_textOffset);
+            (m_textObject.GetComponent<TextElement>()).MoveText(m_textOffset);
         }
     }
 
 
     public override void ButtonTouched()
     {
-        if (en != null)
+        if (m_textObject != null)
         {
-            (en.GetComponent<TextElement>()).MoveText(m_textOffset * -1);
+            (m_textObject.GetComponent<TextElement>()).MoveText(m_textOffset * -1);
         }
         m_mainTextureObj.GetComponent<GUITexture>().pixelInset = m_mainTextureBoundsFlattened;
         m_secondTextureObj.GetComponent<GUITexture>().pixelInset = m_secondTextureBoundsFlattened;

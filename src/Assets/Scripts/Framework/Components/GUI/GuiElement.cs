@@ -13,7 +13,7 @@ public class GuiElement : MonoBehaviour
 	protected Vector2 m_transformedPosition;
 	//pixel coordinates
 	protected Vector2 m_pixelPosition;
-	protected GameObject en;
+	protected GameObject m_textObject;
 	
 	protected Vector2 m_mainTextureSize;
 	protected Vector2 m_mainTextureOriginalSize;
@@ -73,7 +73,7 @@ public class GuiElement : MonoBehaviour
 	{
 		m_objectName = objectName;
 		name = "GUI_" + objectName;
-		en = null;
+		m_textObject = null;
 		m_mainTextureObj = new GameObject();
 		m_mainTextureObj.AddComponent<GUITexture>();
 		m_mainTextureObj.name="MainTexture";
@@ -211,7 +211,7 @@ public class GuiElement : MonoBehaviour
 	
 	public void SetText (GameObject textObject)
 	{
-		en = textObject;
+		m_textObject = textObject;
 	}
 	
 	

@@ -13,15 +13,15 @@ public class OneImageTextIcon : OneImageText
         Init(pos, action, image, textId, textPosition);
         m_ratioX = Screen.width / Blackboard.BaseScreenRes.x;
         m_ratioY = Screen.height / Blackboard.BaseScreenRes.y;
-        GameObject en = new GameObject();
-        en.name = "newIcon";
-        en.AddComponent<GuiElement>().Init(iconPos, "Icon_", icon);
-        en.transform.Find("MainTexture").transform.localPosition = new Vector3(0, 0, 5);
-        Rect texPosNew = en.transform.Find("MainTexture").GetComponent<GUITexture>().pixelInset;
+        GameObject iconObject = new GameObject();
+        iconObject.name = "newIcon";
+        iconObject.AddComponent<GuiElement>().Init(iconPos, "Icon_", icon);
+        iconObject.transform.Find("MainTexture").transform.localPosition = new Vector3(0, 0, 5);
+        Rect texPosNew = iconObject.transform.Find("MainTexture").GetComponent<GUITexture>().pixelInset;
         texPosNew.x = iconPos.x * m_ratioX;
         texPosNew.y = iconPos.y * m_ratioY;
-        en.transform.Find("MainTexture").GetComponent<GUITexture>().pixelInset = texPosNew;
-        en.transform.parent = gameObject.transform;
+        iconObject.transform.Find("MainTexture").GetComponent<GUITexture>().pixelInset = texPosNew;
+        iconObject.transform.parent = gameObject.transform;
     }
 
 
