@@ -20,7 +20,7 @@ public class ShinningFramed : Shinning
         m_secondaryTextureObj.GetComponent<GUITexture>().texture = TextureLibrary.GetTexture( m_backgroundImage );
         m_secondaryTexture = m_secondaryTextureObj.GetComponent<GUITexture>();
 
-        m_secondaryTextureObj.transform.parent = base.gameObject.transform;
+        m_secondaryTextureObj.transform.parent = transform;
         
         SetScale( m_secondaryTexture );
         

@@ -49,11 +49,11 @@ public class ShinningText : GuiElement
     {
         if( TextElement.FontSize.Auto == size )
         {
-            base.gameObject.AddComponent<TextElement>().Init( text, bounds, Blackboard.BaseScreenRes, TextAlignment.Center, false, mainColor );
+            gameObject.AddComponent<TextElement>().Init( text, bounds, Blackboard.BaseScreenRes, TextAlignment.Center, false, mainColor );
         }
         else
         {
-            base.gameObject.AddComponent<TextElement>().Init( text, bounds, Blackboard.BaseScreenRes, TextAlignment.Center, false, mainColor, size );
+            gameObject.AddComponent<TextElement>().Init( text, bounds, Blackboard.BaseScreenRes, TextAlignment.Center, false, mainColor, size );
         }
 
         m_appearTime = appearTime;
@@ -70,11 +70,11 @@ public class ShinningText : GuiElement
 		
 		m_curTime = 0f;
 
-        m_mainText = base.gameObject.transform.Find("text").GetComponent<GUIText>();
+        m_mainText = transform.Find("text").GetComponent<GUIText>();
 
-        if( base.gameObject.transform.Find("Shadow_text") )
+        if( transform.Find("Shadow_text") )
         {
-            m_mainTextShadow = base.gameObject.transform.Find("Shadow_text").GetComponent<GUIText>();
+            m_mainTextShadow = transform.Find("Shadow_text").GetComponent<GUIText>();
             m_mainTextShadow.material.color = Color.black;
         }
         

@@ -22,9 +22,9 @@ public class Rack : GuiElement {
 
 		m_racksResult = results;
 
-		base.gameObject.transform.Find("MainTexture").transform.localPosition = new Vector3(0f, 0f, 1f);
+		transform.Find("MainTexture").transform.localPosition = new Vector3(0f, 0f, 1f);
 
-		m_rackPos = base.gameObject.transform.Find("MainTexture").GetComponent<GUITexture>().pixelInset;
+		m_rackPos = transform.Find("MainTexture").GetComponent<GUITexture>().pixelInset;
 		m_rackPos.x = (m_rackPos.x / Screen.width) * Blackboard.BaseScreenRes.x;
 		m_rackPos.y = (m_rackPos.y / Screen.height) * Blackboard.BaseScreenRes.y;
 
@@ -58,7 +58,7 @@ public class Rack : GuiElement {
 		GameObject newBall = new GameObject();
 		m_balls[ballNumber] = newBall;
 		m_balls[ballNumber].name = "BALL_" + ballNumber;
-		newBall.transform.parent = base.gameObject.transform;
+		newBall.transform.parent = transform;
 		string image;
 
 		if (scored == 1) {
@@ -76,7 +76,7 @@ public class Rack : GuiElement {
 		GuiElement aux2 = newBall.AddComponent<GuiElement>();
 		aux2.InitInsideParent(newPosition, "Ball_" + ballNumber, image, new Vector2(m_parentBounds.width, m_parentBounds.height));
 		newBall.transform.Find("MainTexture").transform.localPosition = new Vector3(0f, 0f, 3f);
-		newBall.transform.parent = base.gameObject.transform;
+		newBall.transform.parent = transform;
 	}
 
 	private void AddRackTextNumber(int rackNumber) {
@@ -86,7 +86,7 @@ public class Rack : GuiElement {
 		TextElement textElement = textElementTotalPoints.AddComponent<TextElement>();
 		textElement.Init(rackNumber.ToString(), new Rect(35f, -4f, 56f, 60f), new Vector2(m_rackPos.x, m_rackPos.y + m_rackPos.height), TextAlignment.Center, true);
 
-		textElementTotalPoints.transform.parent = base.gameObject.transform;
+		textElementTotalPoints.transform.parent = transform;
 		textElementTotalPoints.name = "RackNumber_" + rackNumber;
 	}
 }

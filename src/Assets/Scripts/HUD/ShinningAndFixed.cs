@@ -47,6 +47,6 @@ public class ShinningAndFixed : GuiElement {
 
 	void Delete() {
 		m_curTime = 0f;
-		GameObject.Destroy(base.gameObject);
+		GameObject.Destroy(gameObject);
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Diagnostics;
 
 public class MenuIdiomasNew : BaseScreen
 {
@@ -15,7 +14,7 @@ public class MenuIdiomasNew : BaseScreen
 		addElement("Popup", "UI/Textures/Varios/pop-up", new Vector3(0.5f, 0.35f, -9f), Anchor.center, null, false);
 		addElement("Atras", "UI/Textures/Botones/btnCerrar", new Vector3(0.8f, 0.52f, -8f), Anchor.center, null, false).AddComponent<ButtonControl>().OnEvent = delegate(object _param)
 		{
-			UnityEngine.Debug.Log("----------------------> GAMESTATE: " + Root.instance.appState);
+			Debug.Log("----------------------> GAMESTATE: " + Root.instance.appState);
 			if(Root.instance.appState==Root.ApplicationState.MenusInGame)
 			{
 				RootControl.changeScreen("MenuOpcionesInGameNew");

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -81,7 +80,7 @@ public class MenuSeleccionJugadorNew : BaseScreen
                 pageIndex++;
             }
         }
-        if (Court.GetGameMode() == 0)
+        if (Court.GetGameMode() == Game.GameMode.Challenge)
         {
             addElement("Title", "UI/Textures/Logos/3PShotDuelLogo", new Vector3(0.5f, 0.915f, - 9f), Anchor.center);
         }
