@@ -30,14 +30,14 @@ public class BaseScreen : MonoBehaviour
 		GUITexture texture = go.AddComponent<GUITexture>();
 		texture.texture = TextureLibrary.GetTexture(_texture);
 		if(_anchor == Anchor.left){
-			_position.x += texture.texture.width/640.0f * 0.5f;
+			_position.x += texture.texture.width/Blackboard.BaseScreenRes.x * 0.5f;
 		}
 		if(_anchor == Anchor.rigth){
-			_position.x -= texture.texture.width/640.0f * 0.5f;
+			_position.x -= texture.texture.width/Blackboard.BaseScreenRes.x * 0.5f;
 		}
 		
 		go.transform.localPosition = _position; 
-		go.transform.localScale = new Vector3((texture.texture.width / 640.0f) / go.transform.parent.localScale.x,(texture.texture.height / 960.0f) / go.transform.parent.localScale.y * ydif,1);
+		go.transform.localScale = new Vector3((texture.texture.width / Blackboard.BaseScreenRes.x) / go.transform.parent.localScale.x,(texture.texture.height / Blackboard.BaseScreenRes.y) / go.transform.parent.localScale.y * ydif,1);
 		
 		return go;
 	}

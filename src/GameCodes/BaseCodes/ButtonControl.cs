@@ -13,8 +13,8 @@ public class ButtonControl : BaseControl
 	
 	private void Start()
 	{
-		w = guiTexture.texture.width / 640.0f;
-		h = guiTexture.texture.height / 960.0f;
+		w = guiTexture.texture.width / Blackboard.BaseScreenRes.x;
+		h = guiTexture.texture.height / Blackboard.BaseScreenRes.y;
 		m_rect = new Rect(transform.position.x - w*0.5f, transform.position.y - h*0.5f, w,h);
 	}
 	
@@ -39,7 +39,7 @@ public class ButtonControl : BaseControl
 		c.g += 0.2f;
 		c.b += 0.2f;
 		guiTexture.color = c;
-		transform.position = transform.position + new Vector3(3/640.0f,-3/960.0f,0.0f);
+		transform.position = transform.position + new Vector3(3/Blackboard.BaseScreenRes.x,-3/Blackboard.BaseScreenRes.y,0.0f);
 	}
 	
 	public override void OnRollOut()
@@ -50,7 +50,7 @@ public class ButtonControl : BaseControl
 		c.g -= 0.2f;
 		c.b -= 0.2f;
 		guiTexture.color = c;
-		transform.position = transform.position - new Vector3(3/640.0f,-3/960.0f,0.0f);
+		transform.position = transform.position - new Vector3(3/Blackboard.BaseScreenRes.x,-3/Blackboard.BaseScreenRes.y,0.0f);
 	}
 	
 	public override void OnRelease()

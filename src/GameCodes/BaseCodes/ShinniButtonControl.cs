@@ -23,12 +23,12 @@ public class ShinniButtonControl : ButtonControl
 	
 	public override void OnRollOver()
 	{
-		transform.position = transform.position + new Vector3(3/640.0f,-3/960.0f,0.0f);
+		transform.position = transform.position + new Vector3(3/Blackboard.BaseScreenRes.x,-3/Blackboard.BaseScreenRes.y,0.0f);
 	}
 	
 	public override void OnRollOut()
 	{
-		transform.position = transform.position - new Vector3(3/640.0f,-3/960.0f,0.0f);
+		transform.position = transform.position - new Vector3(3/Blackboard.BaseScreenRes.x,-3/Blackboard.BaseScreenRes.y,0.0f);
 	}
 	
 	public override void OnRelease()

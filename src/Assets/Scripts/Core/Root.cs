@@ -14,7 +14,6 @@ public class Root : MonoBehaviour
 	}
 
 	public static Root instance;
-	public static Vector2 m_baseScreenResolution = new Vector2(640, 960);
 
 	public ApplicationState appState = ApplicationState.Menus;
 

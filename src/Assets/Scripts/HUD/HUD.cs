@@ -221,7 +221,7 @@ public class HUD : MonoBehaviour
 	public GameObject AddHUDText(string name, string text, Rect textPosition, TextAlignment alignment)
 	{
 		GameObject textM = new GameObject();
-		textM.AddComponent<TextElement>().Init(text, textPosition, Root.m_baseScreenResolution, alignment, true);
+		textM.AddComponent<TextElement>().Init(text, textPosition, Blackboard.BaseScreenRes, alignment, true);
 		textM.name = name;
 		textM.transform.parent = m_HUD.transform;
 		
