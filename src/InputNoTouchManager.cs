@@ -16,6 +16,7 @@ public class InputNoTouchManager : InputInterface
 			_lastInputPosition.y = 9999.0f;
 
 			_initGesturePosition = GetCurrentPosition();
+			_currentInputPosition = _initGesturePosition;
 		
 			_currentGesture = GestureType.InitGesture;
 			_slidePositions.Clear();

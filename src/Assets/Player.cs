@@ -98,7 +98,7 @@ public void Init (Game game, string playerName) {
     public void MoveToListOfPositions(Vector3[] positions, string animation, float time) {
         m_transitionPositions = positions;
         m_positionListIndex = 0;
-        MoveToPosition(m_transitionPositions[m_positionListIndex], "Correr", time);
+        MoveToPosition(m_transitionPositions[m_positionListIndex], animation, time);
 		m_state = PlayerState.MultipleTransition;
     }
 	
@@ -220,10 +220,10 @@ public void Init (Game game, string playerName) {
             animation.Play(GetAnimName("Suspension"));
             m_animState = animation[GetAnimName("Suspension")];
         } else {
-            m_animState.time = 0.4f;
 			m_animState = animation[GetAnimName("Tiro")];
             m_animState.layer = 1;
             animation.Play(GetAnimName("Tiro"), PlayMode.StopAll);
+            m_animState.time = 0.4f;
         }
 				
 		m_endShootMessageSent = false;

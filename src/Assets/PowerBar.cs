@@ -66,7 +66,7 @@ public class PowerBar : MonoBehaviour {
         m_locked = false;
         m_scored = 0;
 
-        m_downArrowStep = Mathf.Abs(characterData.bottomBarDown - characterData.bottomBarUp) / m_maxSteps;
+        m_downArrowStep = Mathf.Abs(characterData.bottomBarDown - characterData.bottomBarUp) / (float)m_maxSteps;
         m_downArrowStep = (m_downArrowStep / Blackboard.BaseScreenRes.y) * Screen.height;
         m_acceleration = (1 / Blackboard.BaseScreenRes.y) * Screen.height;
         m_powerResult = PowerResult.None;

@@ -268,9 +268,9 @@ public class SoundManager
         byte rndShould = (byte)UnityEngine.Random.Range(1, 4);
         if(rndShould == 1)
         {
-            byte rnd = (byte)UnityEngine.Random.Range(1, 4);
+            byte rnd = (byte)UnityEngine.Random.Range(1, 3);
             string soundName = "Pasos" + rnd.ToString();  
-            float time = UnityEngine.Random.Range(150,700);
+            float time = UnityEngine.Random.Range(150,700) / 1000f;
             PlayDelayedSound(soundName,time);
         }
     }

@@ -705,7 +705,7 @@ public sealed class GameConfig
                 break;
             // 10000 canastas
             case (int)AchievementsCode.C10000Canastas:
-                if (scored > 10000) {
+                if (scored >= 10000) {
                     unlocked = true;
                 }
                 break;

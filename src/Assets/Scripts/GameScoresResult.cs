@@ -66,7 +66,7 @@ public class GameScoresResult
 		{
 			m_timeBonus = timeBonus;
 		}
-        m_finalScore += timeBonus;
+        m_finalScore += m_timeBonus;
 	}
 	
 	public void AddFinalResult(float finalScore)

@@ -44,7 +44,7 @@ public class HideLights : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		m_curTime += Time.deltaTime;
+		m_curTime = Mathf.Min(m_curTime + Time.deltaTime, m_totalTime);
 
 		Color newColor = RenderSettings.ambientLight;
 		newColor.r = m_initRendererColor.r - m_rendererColor * m_curTime;
@@ -55,7 +55,7 @@ public class HideLights : MonoBehaviour
 		m_shadowPlane.light.intensity = m_initMainLightIntensity - m_curMainLightIntensity * m_curTime;
 		
 		
-		if (m_curTime > m_totalTime)
+		if (m_curTime >= m_totalTime)
 		{
 			Destroy(gameObject);
 		}

@@ -62,7 +62,7 @@ public class InputTouchManager : InputInterface
 			{
 				Debug.Log("TAP DISTANCE: "+Vector2.Distance(_lastInputPosition, _currentInputPosition));
 				
-				if(Vector2.Distance(_lastInputPosition, _currentInputPosition) > MAX_TAP_DISTANCE)
+				if(Vector2.Distance(_initGesturePosition, _currentInputPosition) > MAX_TAP_DISTANCE)
 				{
 					this._currentGesture = GestureType.Slide;
 					this._tapPosition = NOT_INIT_POS;

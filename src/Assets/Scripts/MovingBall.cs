@@ -71,7 +71,7 @@ public static class MovingBall
         RaycastHit hitInfo;
         Vector3 direction = m_curPos - Camera.mainCamera.transform.position;
         int layerMask = 1 << 13;
-        Physics.Raycast(Camera.mainCamera.transform.position, direction, out hitInfo, 5f, layerMask);
+        bool hit = Physics.Raycast(Camera.mainCamera.transform.position, direction, out hitInfo, 5f, layerMask);
         Debug.DrawRay(Camera.mainCamera.transform.position, direction * 5f, Color.magenta, 0.5f);
         InputInterface.GestureType gestureType = Court.GetTouchManager().GetGestureType();
         if (gestureType == InputInterface.GestureType.None || gestureType == InputInterface.GestureType.Slide)
@@ -82,8 +82,11 @@ public static class MovingBall
             return false;
         }
         m_ballEndPos = m_ball.transform.position;
-        m_ball.transform.position = hitInfo.point;
-        m_curPos = hitInfo.point;
+        if (hit)
+        {
+            m_ball.transform.position = hitInfo.point;
+            m_curPos = hitInfo.point;
+        }
         GetAverageAcceleration();
         if (m_game.GetPowerBar().GetPower() <= 14f)
         {

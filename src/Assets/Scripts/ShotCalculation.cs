@@ -201,7 +201,7 @@ public static class ShotCalculation
 		/* This should not happend thanks to the selection method, but
 		 * we add it anyway 
 		 */
-		if(percentageValue > 1){
+		if(Mathf.Abs(percentageValue) > 1){
 			percentageValue = 1;
 		}
 

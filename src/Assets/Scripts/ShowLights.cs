@@ -44,7 +44,7 @@ public class ShowLights : MonoBehaviour
 
 	void Update () 
 	{
-		m_curTime += Time.deltaTime;
+		m_curTime = Mathf.Min(m_curTime + Time.deltaTime, m_totalTime);
 	
 		Color rendererColor = RenderSettings.ambientLight;
 
@@ -57,7 +57,7 @@ public class ShowLights : MonoBehaviour
 		m_mainLight.light.intensity = m_initMainLightIntensity + m_curMainLightIntensity * m_curTime;
 		m_mainPublicoLight.light.intensity = m_initPublicoLightIntensity + m_curPublicoLightIntensity * m_curTime;
 
-		if (m_curTime > m_totalTime) {
+		if (m_curTime >= m_totalTime) {
 			Destroy(gameObject);
 		}
 	}

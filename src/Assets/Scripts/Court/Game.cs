@@ -1310,7 +1310,7 @@ public class Game : MonoBehaviour
 	
 	public void PauseGame()
 	{
-		if (m_gameTime <= 1)
+		if (m_curGameTime <= 1)
 			return;
 		
 		m_gamePaused = true;

@@ -265,7 +265,7 @@ public class HUD : MonoBehaviour
 
 	public void SetScore(float points)
 	{
-		m_scoreText.text = points.ToString("#");
+		m_scoreText.text = points.ToString("0");
 	}
 
 	public void SetTrailNumber(int multi)

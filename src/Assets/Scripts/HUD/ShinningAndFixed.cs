@@ -37,7 +37,7 @@ public class ShinningAndFixed : GuiElement {
 		Color col = m_mainTexture.color;
 		m_curTime += Time.deltaTime;
 		if (m_curTime < m_appearTime) {
-			m_curAlpha = m_curTime / m_appearTime;
+			m_curAlpha = m_curTime / m_appearTime * m_alpha;
 		} else {
 			m_curAlpha = m_alpha;
 		}
