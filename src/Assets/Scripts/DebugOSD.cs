@@ -17,6 +17,7 @@ public class DebugOSD :MonoBehaviour
     private static DebugOSD m_instance = null;
     public static DebugOSD Instance {
         get {
+            if (!m_instance) m_instance = (DebugOSD)FindObjectOfType(typeof(DebugOSD));
             if (!m_instance) {
                 m_instance = new GameObject("DEBUGOSD").AddComponent<DebugOSD> ();
                 DontDestroyOnLoad (m_instance);
@@ -71,6 +72,7 @@ public class DebugOSD :MonoBehaviour
 			if(message.lifeTime<=0)
 			{
 				m_tempMessages.RemoveAt(i);
+				i--;
 			}
 			else
 			{
@@ -116,6 +118,6 @@ public class DebugOSD :MonoBehaviour
     void OnDestroy()
     {
         m_subscriptors.Clear();
-        Destroy(m_instance.gameObject);
+        if (m_instance) Destroy(m_instance.gameObject);
     }
 }

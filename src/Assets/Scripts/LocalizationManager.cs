@@ -135,7 +135,7 @@ public static class LocalizationManager
 		AddText(78, "¡Bien hecho!","Well Done!");
 		AddText(79, "¡No está mal!","Not bad");
 		AddText(80, "¿Qué has hecho?","What have you done?");
-		AddText(81, "No tengo palabras","What have you done?");
+		AddText(81, "No tengo palabras","I'm speechless");
 		AddText(82, "Eres un paquete","You're hopeless");
 
 		//LOADING DIFICULTY
@@ -246,15 +246,15 @@ public static class LocalizationManager
 
 		AddText(5000,"Frase:\nUn partido es una ecuación que hay que resolver.\n\nPuede llegar a alcanzar\n30000 puntos.","Quote:\nA game is an equation to be solved.\n\nProfessor can reach\n30000 Points.");
 
-		AddText(5070,"Frase:\n¡¡¡Ratatatatatata!!!\n\nPuede llegar a alcanzar\n50000 puntos.","Quote:\nRatatatatatata!!!\n\nMachinegun can reach\n40000 Points.");
+		AddText(5070,"Frase:\n¡¡¡Ratatatatatata!!!\n\nPuede llegar a alcanzar\n50000 puntos.","Quote:\nRatatatatatata!!!\n\nMachinegun can reach\n50000 Points.");
 
-		AddText(5100,"Frase:\nReconozco que soy impresionante.\n\nPuede llegar a alcanzar\n60000 puntos.", "Quote:\nI'm admit it, I'm amazing.\n\nCasanova can reach\n50000 Points.");
+		AddText(5100,"Frase:\nReconozco que soy impresionante.\n\nPuede llegar a alcanzar\n60000 puntos.", "Quote:\nI'm admit it, I'm amazing.\n\nCasanova can reach\n60000 Points.");
 
 		AddText(5080,"Frase:\n¡Corred Gandules!\n\nPuede llegar a alcanzar\n70000 puntos.","Quote:\nRun, you lazybones!\n\nQuartermaster can reach\n70000 Points.");
 		
 		AddText(5090,"Frase:\n¡Más rápido!\n\nPuede llegar a alcanzar\n80000 puntos.","Quote:\nFaster!\n\nSpeedy Parker can reach\n80000 Points.");
 
-		AddText(5060,"Frase:\nMirad, vamos a hacerlo\nde esta manera...\n\nPuede llegar a alcanzar\n40000 puntos.","Quote:\nListen, let's do it this way...\n\nThe Engineer can reach\n100000 Points.");
+		AddText(5060,"Frase:\nMirad, vamos a hacerlo\nde esta manera...\n\nPuede llegar a alcanzar\n40000 puntos.","Quote:\nListen, let's do it this way...\n\nThe Engineer can reach\n40000 Points.");
 		
 		AddText(5110,"Frase:\nHarder, Faster, Stronger.\n\nPuede llegar a alcanzar\n120000 puntos.","Quote:\nHarder, Faster, Stronger.\n\nThe Man can reach\n120000 Points.");
 		

@@ -48,6 +48,7 @@ public class MenuMostrarJugadores : BaseMenu {
     else
     {
       playerNumber = Court.GetActivePlayer();
+      m_carouselScript.SetInitialPosition(PlayersInfo.GetPlayerNumber(playerNumber));
     }
 
     }

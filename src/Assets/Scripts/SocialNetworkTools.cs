@@ -35,14 +35,13 @@ public static class SocialNetworkTools
 	{
 		string url = "https://www.facebook.com/dialog/feed?app_id=" + FACEBOOK_APP_ID;
 		url += "&picture=" + _urlImagen;
-		url += "&name=BasketDudes 3P ShotDuel";
-		url += "&caption=" + _titulo;
-		url += "&description=" + _texto;
+		url += "&name=" + Uri.EscapeDataString("BasketDudes 3P ShotDuel");
+		url += "&caption=" + Uri.EscapeDataString(_titulo);
+		url += "&description=" + Uri.EscapeDataString(_texto);
 		url += "&redirect_uri=" + URL_SITIO_FACEBOOK;
 		url += "&link=" + URL_LINK_IMAGE;
 
 		Debug.Log("URL: "+ url); 
-		url = Uri.EscapeUriString(url);
 		Application.OpenURL(url);
 	}
 
@@ -50,13 +49,12 @@ public static class SocialNetworkTools
 	{
 		string url = "https://twitter.com/share";
 		// Twitter text - Max 120 characters
-		url += "?text=" + _texto;
+		url += "?text=" + Uri.EscapeDataString(_texto);
 		// Extra: Hashtags
 		if (_hashtags != string.Empty)
 		{
-			url += "&hashtags=" + _hashtags;
+			url += "&hashtags=" + Uri.EscapeDataString(_hashtags);
 		}
-		url = Uri.EscapeUriString(url);
 		Debug.Log("URL: "+ url);
 
 		Application.OpenURL(url);

@@ -24,6 +24,7 @@ public class BIManager : MonoBehaviour
     private bool[] m_freeBIEventsIndex;
     private bool m_init = false;
     private int m_maxEventsStored = 100;
+    private int m_eventsCreated = 0;
 
     private Queue<BIEvent> m_eventBuffer = new Queue<BIEvent>();
     private int m_bufferSendSize = 2;
@@ -109,7 +110,7 @@ public class BIManager : MonoBehaviour
         newEvent.eventUrl = url;
         if (!loadedFromMemory)
         {
-            newEvent.eventId = DateTime.Now.ToString("yyyyMMddHHmmss") + Time.time.ToString();
+            newEvent.eventId = DateTime.Now.ToString("yyyyMMddHHmmss") + Time.time.ToString() + "_" + (m_eventsCreated++).ToString();
         }
         else
         {
@@ -206,8 +207,12 @@ public class BIManager : MonoBehaviour
             ++savedEvents;
             if (savedEvents >= m_maxEventsStored)
             {
-                return;
+                break;
             }
+        }
+        for (int i = savedEvents; i < m_maxEventsStored; ++i)
+        {
+            PlayerPrefs.DeleteKey(m_BIStoreDataPrefix + i.ToString());
         }
         PlayerPrefs.Save();
         Debug.Log("================>SAVED EVENTS: " + savedEvents);

@@ -33,14 +33,14 @@ public class LoadingJumping : GuiElement {
 			if (!m_bottomEfect) {
 				rect.width = m_initialSize.x * 1.1f;
 				rect.height = m_initialSize.y * 0.9f;
-				rect.x -= (m_initialSize.x * 0.15f) / 2f;
+				rect.x -= (m_initialSize.x * 0.1f) / 2f;
 				m_bottomEfect = true;
 			}
 		} else if (m_bottomEfect && totalTime > 0.015f) {
 			m_bottomEfect = false;
 			rect.width = m_initialSize.x;
 			rect.height = m_initialSize.y;
-			rect.x += (m_initialSize.x * 0.15f) / 2f;
+			rect.x += (m_initialSize.x * 0.1f) / 2f;
 		}
 
 		rect.y = height;

@@ -288,10 +288,12 @@ public class MenuLoginValbeza : BaseScreen
 			Debug.Log("ERROR: " + webService.error);
 			Debug.LogError(string.Format("Server not found\n{0}", webService.error));
 			ShowPopUp(LocalizationManager.GetTextById(153),"Error");
+			webService.Dispose();
 			yield break;
 			
 		}
 		string response = webService.text;		
+		webService.Dispose();
 	
 		try
 		{

@@ -36,11 +36,11 @@ public class CarouselMenu :MonoBehaviour
         this.m_sliderBackgroundName = sliderBackground;
         this.m_sliderBackground = (Texture2D)Resources.Load(sliderBackground);
         this.m_sliderBackgroundSize = new Vector2(m_sliderBackground.width, m_sliderBackground.height);
+        m_separation = Screen.width * 0.1f;
 
         this.m_displacement = this.m_sliderBackgroundSize.x / Screen.width + this.m_separation / Screen.width;
 
         transform.parent = parent.transform;
-        m_separation = Screen.width * 0.1f;
         CreateArrows();
     }
 

@@ -44,7 +44,7 @@ public class FlattenedTwoStates : Button
     public override void ButtonReleased()
     {
         m_mainTextureObj.GetComponent<GUITexture>().pixelInset = m_mainTextureBounds;
-        m_secondTextureObj.GetComponent<GUITexture>().pixelInset = m_secondTextureBounds;
+        m_secondTextureObj.GetComponent<GUITexture>().pixelInset = m_active ? m_secondTextureBounds : new Rect(0, 0, 0, 0);
         if (m_textObject != null)
         {
             (m_textObject.GetComponent<TextElement>()).MoveText(m_textOffset);

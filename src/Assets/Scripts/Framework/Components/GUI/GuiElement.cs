@@ -81,7 +81,7 @@ public class GuiElement : MonoBehaviour
 		
 		if(m_mainTextureObj.GetComponent<GUITexture>().texture == null)
 		{
-			Application.ExternalCall("ERROR AL CARGAR LA TEXTURA " +  m_imageName + " PARA EL ELEMENTO " + objectName);
+			Debug.LogError("ERROR AL CARGAR LA TEXTURA " +  m_imageName + " PARA EL ELEMENTO " + objectName);
 		}
 		m_mainTextureObj.transform.parent = gameObject.transform;
 	}

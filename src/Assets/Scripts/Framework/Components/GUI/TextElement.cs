@@ -186,7 +186,7 @@ public class TextElement : MonoBehaviour
 		formattedText=GetFormattedText(m_guiStyle);
 		m_mainTextObj.guiText.text=formattedText;
 		
-		Vector2 size=m_guiStyle.CalcSize(content);
+		Vector2 size=m_guiStyle.CalcSize(new GUIContent(formattedText));
 		
 		if(size.x>m_textBounds.width*0.95f || size.y>m_textBounds.height*0.95f)
 		{
@@ -199,7 +199,7 @@ public class TextElement : MonoBehaviour
 			
 			m_mainTextObj.guiText.text=formattedText;
 			
-			size=m_guiStyle.CalcSize(content);
+			size=m_guiStyle.CalcSize(new GUIContent(formattedText));
 			
 			if(size.x>m_textBounds.width*0.95f || size.y>m_textBounds.height*0.95f)
 			{

@@ -20,6 +20,7 @@ public class TwoStates : Button
 		
 		Color color=m_mainTextureObj.GetComponent<GUITexture>().color;
 		color.a=0.35f;
+		m_mainTextureObj.GetComponent<GUITexture>().color=color;
 		
 		m_mainTextureObj.GetComponent<GUITexture>().pixelInset=rect;
 		base.ButtonReleased();
@@ -32,6 +33,7 @@ public class TwoStates : Button
 		
 		Color color=m_mainTextureObj.GetComponent<GUITexture>().color;
 		color.a=0.5f;
+		m_mainTextureObj.GetComponent<GUITexture>().color=color;
 
 
 		m_mainTextureObj.GetComponent<GUITexture>().pixelInset=rect;
