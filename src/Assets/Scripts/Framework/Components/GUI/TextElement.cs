@@ -211,7 +211,7 @@ public class TextElement : MonoBehaviour
 				
 				m_mainTextObj.guiText.text=formattedText;
 				
-				size=m_guiStyle.CalcSize(content);
+				size=m_guiStyle.CalcSize(new GUIContent(formattedText));
 				
 				
 			}
